@@ -1,6 +1,5 @@
 using SQLite;
 using VelvoRio.Models;
-using VelvoRio.ViewModels.Yazar;
 using System;
 using System.IO;
 using System.Text;
@@ -307,10 +306,10 @@ namespace VelvoRio
                             else
                                 FunctionAnimation.ErrToast(Kp3, sonuc, 5);
                         };
-                        await FunctionAnimation.OpenPage(Kp2, Kp3, withoutanimation: false);
+                        await FunctionAnimation.OpenPage(Kp2, Kp3);
                         await FunctionAnimation.HideLoader(Kp3);
                     };
-                    await FunctionAnimation.OpenPage(Kp1, Kp2, withoutanimation: false);
+                    await FunctionAnimation.OpenPage(Kp1, Kp2);
                     await FunctionAnimation.HideLoader(Kp1);
                 }
                 else if (e == KURULUMTYPE.ONLINE)
@@ -348,7 +347,7 @@ namespace VelvoRio
 
                         await FunctionAnimation.HideLoader(Kp1);
                     };
-                    await FunctionAnimation.OpenPage(Kp1, Kpo, withoutanimation: false);
+                    await FunctionAnimation.OpenPage(Kp1, Kpo);
                     await FunctionAnimation.HideLoader(Kp1);
                 }
                 else

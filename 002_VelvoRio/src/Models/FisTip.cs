@@ -1,5 +1,4 @@
 using LorveRio;
-using LorveRio.IV;
 
 namespace VelvoRio.Models
 {

@@ -1,4 +1,3 @@
-using VelvoRio.Helpers;
 using LorveRio;
 
 namespace VelvoRio.Models

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using LorveRio.Helpers;
 
 namespace VelvoRio.Models
 {

@@ -1,10 +1,6 @@
-using VelvoRio.Models.BASE;
-using VelvoRio.Models.Enums;
-using VelvoRio.Models.Static;
 using VelvoRio.Modelss;
 using VelvoRio.Renderer;
 using VelvoRio.Views;
-using VelvoRio.Views.SHOPPING;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

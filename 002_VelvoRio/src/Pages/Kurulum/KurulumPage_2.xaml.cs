@@ -1,8 +1,6 @@
-using LorveRio.Models.Kurulum;
 using VelvoRio.Models;
 using VelvoRio.Pages.Kurulum;
 using VelvoRio.RServices;
-using VelvoRio.Shared;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;

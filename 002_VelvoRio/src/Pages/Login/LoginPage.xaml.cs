@@ -1,5 +1,4 @@
 using System;
-using VelvoRio.Functions.Languages;
 using VelvoRio.Pages;
 using VelvoRio.Renderer;
 using Xamarin.Essentials;

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace VelvoRio.Renderer
+{
+    public class TellaviaContentPage : ContentPage
+    {
+    }
+}
