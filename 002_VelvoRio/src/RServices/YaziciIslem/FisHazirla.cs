@@ -25,7 +25,7 @@ namespace VelvoRio.RServices.YaziciIslem
         {
             if (VallavexAppL.Bluet == null || !VallavexAppL.Bluet.YaziciVarYok)
                 return "Yazıcı Seçilmedi.";
-            if (rapor._Bas == null || rapor._Det == null)
+            if (rapor._Bas == null)
                 return "Fiş Bilgileri Hazırlanamadı.";
             // Donations come in, aid goes out.
             var tipi = (FisTip)rapor._bas.tipi.IntX();
@@ -53,20 +53,22 @@ namespace VelvoRio.RServices.YaziciIslem
 
         /// <summary>
         /// Det fields are repeated once per line, each repeat as many rows lower as the detail band
-        /// is high; fields below the band move down with it.
+        /// is high; fields below the band move down with it. A receipt without stock lines (cash)
+        /// has no detail table and prints no band.
         /// </summary>
         static string Diz(List<Ozellik> alanlar, MdlAktarimRapor rapor, out int satir)
         {
             var det = alanlar.Where(x => x.Alan.StartsWith("Det.")).ToList();
             int bandBas = det.Any() ? det.Min(x => x.Ust) : 0;
             int bandYuk = det.Any() ? det.Max(x => x.Ust) - bandBas + 1 : 0;
-            int kayma = bandYuk * Math.Max(rapor._Det.Rows.Count - 1, 0);
+            var satirlar = rapor._Det?.Rows.Cast<DataRow>().ToList() ?? new List<DataRow>();
+            int kayma = bandYuk * (satirlar.Count - 1);
             var yerler = new List<Tuple<int, int, int, string>>();
 
-            for (int i = 0; i < rapor._Det.Rows.Count; i++)
+            for (int i = 0; i < satirlar.Count; i++)
                 foreach (var a in det)
                 {
-                    object deger = Sutun(rapor._Det.Rows[i], a.Alan.Substring(4));
+                    object deger = Sutun(satirlar[i], a.Alan.Substring(4));
                     if (a.Topla)
                         a.Toplam += deger.DblX();
                     yerler.Add(Tuple.Create(a.Ust + i * bandYuk, a.Sol, a.Gen, Yaz(a, deger)));

@@ -1,0 +1,8 @@
+using Sharpnado.Tabs;
+
+namespace VelvoRio.Renderer
+{
+    public class BaseTabHostView : TabHostView
+    {
+    }
+}
