@@ -382,7 +382,7 @@ namespace VelvoRio
 
                         try
                         {
-                            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://tasarim.example/" + firma_kodu + "/" + element);
+                            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(VallavexAppL.TasarimAdresi + firma_kodu + "/" + element);
                             httpWebRequest.AllowWriteStreamBuffering = true;
                             httpWebRequest.Timeout = 100000;
 
@@ -697,7 +697,7 @@ namespace VelvoRio
 
             try
             {
-                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://resim.example/raviapk/Vallavex_Tellavia.apk");
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(VallavexAppL.GuncellemeAdresi + "raviapk/Vallavex_Tellavia.apk");
                 httpWebRequest.AllowWriteStreamBuffering = true;
                 httpWebRequest.Timeout = 100000;
 
@@ -805,7 +805,7 @@ namespace VelvoRio
 
             try
             {
-                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://resim.example/raviapk/Vallavex_Karekod.apk");
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(VallavexAppL.GuncellemeAdresi + "raviapk/Vallavex_Karekod.apk");
                 httpWebRequest.AllowWriteStreamBuffering = true;
                 httpWebRequest.Timeout = 100000;
 

@@ -42,6 +42,12 @@ namespace VelvoRio
         public static string LisansDbName { get; set; }
         public static string DocumentFolder { get; set; }
         public static string AppPathName { get; set; }
+        public static string LisansServisAdresi { get; set; } = "http://203.0.113.20:54344";
+        public static string KurulumServisAdresi { get; set; } = "http://203.0.113.10:80";
+        public static string DemoSunucuIP { get; set; } = "203.0.113.10";
+        public static string DemoSunucuPort { get; set; } = "80";
+        public static string TasarimAdresi { get; set; } = "https://tasarim.example/";
+        public static string GuncellemeAdresi { get; set; } = "https://resim.example/";
         public static string DownloadFolder { get { return ApplicationFolder + "Belgelerim"; } }
         public static string AyarDbPath { get { return ApplicationFolder + AyarDbName; } }
         public static string DbPath { get { return ApplicationFolder + DbName; } }
@@ -357,8 +363,8 @@ namespace VelvoRio
                     ClsSube sb = new ClsSube();
                     sb.Durum = 1;
                     sb.Id = 1;
-                    sb.IP = "203.0.113.10";
-                    sb.Port = "80";
+                    sb.IP = DemoSunucuIP;
+                    sb.Port = DemoSunucuPort;
                     sb.PosNo = "0";
                     sb.FirmaAdi = "Örnek Firma";
                     sb.FirmaKodu = "demo";
@@ -417,7 +423,7 @@ namespace VelvoRio
                         app_tip = (int)UygulamaTipi
                     };
                     var fstr = JsonConvert.SerializeObject(fo);
-                    var rs = await hc.PostAsync("http://203.0.113.20:54344/vallavex_lapi/mobil/lisans-control", new System.Net.Http.StringContent(fstr, Encoding.UTF8, "application/json"));
+                    var rs = await hc.PostAsync(LisansServisAdresi + "/vallavex_lapi/mobil/lisans-control", new System.Net.Http.StringContent(fstr, Encoding.UTF8, "application/json"));
                     if (rs.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         var sonuc = JsonConvert.DeserializeObject<MobileResult>(await rs.Content.ReadAsStringAsync());
@@ -459,7 +465,7 @@ namespace VelvoRio
             {
                 if (Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
                 {
-                    var rs = await hc.GetAsync("http://203.0.113.10:80/vallavex_lapi/mobil/online-kurulum?firma_kodu=" + firma_kodu);
+                    var rs = await hc.GetAsync(KurulumServisAdresi + "/vallavex_lapi/mobil/online-kurulum?firma_kodu=" + firma_kodu);
                     if (rs.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         var sonuc = JsonConvert.DeserializeObject<MobileResult>(await rs.Content.ReadAsStringAsync());
