@@ -5,7 +5,6 @@ using VelvoRio.Modelss;
 using VelvoRio.Renderer;
 using System;
 using System.Xml.Linq;
-using Xamarin.CommunityToolkit.Converters;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -126,121 +125,6 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         await FunctionAnimation.OpenPage(this, P_BagisciListe);
         if (load)
             await P_BagisciListe.LoadData();
-        await FunctionAnimation.HideLoader(this);
-    }
-
-    private async void Click_Kaydet(object sender, EventArgs e)
-    {
-        await FunctionAnimation.ShowLoader(this, "Lütfen Bekleyin...", "KAYIT EDİLİYOR...");
-        var TB = new XElement("xml");
-        var Root = new XElement("core_fisdetay_set");
-
-        // The key element name comes from the record itself, and its refno tells the service
-        // whether this is an update (positive) or an insert.
-        Root.Add(new XElement(Data.getRefnoAlani, Data.refno));
-        // SelectData is read without a check, so a donor must have been picked before saving.
-        Root.Add(new XElement("k_refno", P_BagisciListe.SelectData.krefno));
-        Root.Add(new XElement("baslik_refno", Baslik.refno));
-        Root.Add(new XElement("tarih", Baslik.tarih));
-        Root.Add(new XElement("turu", Baslik.turu));
-        // The fixed numbers and empty strings below fill fields the service's core_fisdetay_set
-        // record expects but this page does not edit; only the refnos, date, type, project and
-        // donor come from user input or the passed records.
-        Root.Add(new XElement("tasider_turu", 1));
-        Root.Add(new XElement("doviz_cinsi", 0));
-        Root.Add(new XElement("fis_no", ""));
-        Root.Add(new XElement("proje_refno", txtProjeKodu.Value));
-        Root.Add(new XElement("proje_aciklama", ""));
-        Root.Add(new XElement("txt_lb1", ""));
-        Root.Add(new XElement("txt_lb2", ""));
-        Root.Add(new XElement("txt_lb3", ""));
-        Root.Add(new XElement("txt_tutar1", ""));
-        Root.Add(new XElement("txt_tutar2", ""));
-        Root.Add(new XElement("txt_tutar3", ""));
-        Root.Add(new XElement("txt_ch", ""));
-        Root.Add(new XElement("txt_tutarch", ""));
-        Root.Add(new XElement("krefno", P_BagisciListe.SelectData.krefno));
-        Root.Add(new XElement("txt_isim", P_BagisciListe.SelectData.adi + " " + P_BagisciListe.SelectData.soyadi));
-        Root.Add(new XElement("txt_tel", ""));
-        Root.Add(new XElement("Algn", "0"));
-        Root.Add(new XElement("txt_who", ""));
-        Root.Add(new XElement("txt_islem", ""));
-        Root.Add(new XElement("txt_tur5", ""));
-        Root.Add(new XElement("txt_detay", ""));
-        Root.Add(new XElement("txt_beklet", ""));
-        Root.Add(new XElement("txt_tutar5", ""));
-        Root.Add(new XElement("txt_formul", ""));
-        Root.Add(new XElement("txt_not", ""));
-        Root.Add(new XElement("adres_turu", 1));
-        Root.Add(new XElement("txt_adresad", ""));
-        Root.Add(new XElement("txt_adresturu", 0));
-        Root.Add(new XElement("txt_adresteslim", ""));
-        Root.Add(new XElement("btable", 2));
-        Root.Add(new XElement("brefno", 42));
-        Root.Add(new XElement("txt_dilim1", ""));
-        Root.Add(new XElement("txt_tutard1", ""));
-        Root.Add(new XElement("txt_bir1", ""));
-        Root.Add(new XElement("txt_bucombo_txt", ""));
-        Root.Add(new XElement("txt_sure1", ""));
-        Root.Add(new XElement("txt_adet1", ""));
-        Root.Add(new XElement("txt_kimlik", ""));
-        Root.Add(new XElement("txt_wprice", ""));
-        Root.Add(new XElement("refnossok", ""));
-        Root.Add(new XElement("degerler", ""));
-        Root.Add(new XElement("stok_refno", ""));
-        Root.Add(new XElement("txt_itctr_kr1", 0));
-        Root.Add(new XElement("txt_itctr_kr2", 0));
-        Root.Add(new XElement("txt_itctr_kr3", 0));
-        Root.Add(new XElement("txt_itctr_kr4", 0));
-        Root.Add(new XElement("txt_itctr_kr5", 0));
-        Root.Add(new XElement("txt_odmtyp", ""));
-        Root.Add(new XElement("txt_teminat", ""));
-        Root.Add(new XElement("txt_mdurum", ""));
-        Root.Add(new XElement("txt_mural_turu", ""));
-        Root.Add(new XElement("txt_mural_seviye", ""));
-        Root.Add(new XElement("txt_dogum_yeri", ""));
-        Root.Add(new XElement("txt_dogum_tarih", ""));
-        Root.Add(new XElement("txt_k_sinif", ""));
-        Root.Add(new XElement("cmbGrup_ID", 0));
-        Root.Add(new XElement("txt_borc", ""));
-        Root.Add(new XElement("txt_alacak", ""));
-        Root.Add(new XElement("bucombo_aciklama", ""));
-        Root.Add(new XElement("tanim_aciklama_mixed", ""));
-        Root.Add(new XElement("spin_time", ""));
-        Root.Add(new XElement("refmobile", ""));
-        Root.Add(new XElement("refplatform", ""));
-        Root.Add(new XElement("refuserno", ""));
-        Root.Add(new XElement("refyetkiliuser", ""));
-        Root.Add(new XElement("refmobilcihaz", ""));
-        Root.Add(new XElement("refatmobil", ""));
-        Root.Add(new XElement("refatplatform", ""));
-        Root.Add(new XElement("refatuserno", ""));
-        Root.Add(new XElement("refatyetkiliuser", ""));
-        Root.Add(new XElement("refatmobilcihaz", ""));
-                   
-
-        TB.Add(Root);
-        // For an insert the service returns the new record's refno as text. It is converted below
-        // for the broadcast.
-        string sonuc = await FunctionClass.SetWebservisData(TB);
-        // A positive refno means the record already existed, so other clients are told to update
-        // it; otherwise they are told a new record with the returned refno was inserted.
-        if (Data.refno > 0)
-        {
-            await FunctionClass.SendBroadCast(false, GenelIslemTipi.Update, Data.refno, "/xml/core_fisdetay_set");
-            await FunctionClass.ShowAlert("İŞLEM TAMAM", "İŞLEMİNİZ BAŞARIYLA GÜNCELLENDİ!");
-        }
-        else
-        {
-            await FunctionClass.SendBroadCast(false, GenelIslemTipi.Insert, FunctionClass.IntX(sonuc), "/xml/core_fisdetay_set");
-            await FunctionClass.ShowAlert("İŞLEM TAMAM", "İŞLEMİNİZ BAŞARIYLA EKLENMİŞTİR.");
-        }
-
-        // Completed is raised before the page closes, so the caller can refresh while this page is
-        // still on the stack.
-        Completed(this, EventArgs.Empty);
-        await FunctionAnimation.ClosePage(this);
-        // The loader is hidden last, after the page has closed.
         await FunctionAnimation.HideLoader(this);
     }
 
