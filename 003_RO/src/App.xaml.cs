@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 using VelvoRio.Pages.Login;
 using VelvoRio.Themes;
 using System.Threading.Tasks;
-using VelvoRio.Pages.Provider;
 
 namespace RO
 {

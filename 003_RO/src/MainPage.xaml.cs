@@ -5,11 +5,8 @@ using RO.Provider;
 using VelvoRio;
 using VelvoRio.Models;
 using VelvoRio.Renderer;
-using RO.Models.SabisOku;
 using VelvoRio.RServices;
 using System.Collections.Generic;
-using Melnolin.Models.MdlCari;
-using VelvoRio.Models.Kasa;
 using Sharpnado.Shades;
 using Xamarin.Forms;
 

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using VelvoRio;
 using VelvoRio.Models;
-using VelvoRio.Services;
 using VelvoRio.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

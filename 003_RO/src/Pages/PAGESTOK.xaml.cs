@@ -11,7 +11,6 @@ using VelvoRio.Renderer;
 using VelvoRio.Views;
 using Sharpnado.Tabs;
 using RO.Views;
-using Xamarin.CommunityToolkit.Effects;
 
 namespace RO.Pages
 {
