@@ -5,9 +5,9 @@ using VelvoRio.Modelss;
 using VelvoRio.Pages;
 using VelvoRio.Renderer;
 using VelvoRio.Views;
-using CALLAREN.Model;
-using CALLAREN.Provider;
-using CALLAREN.Views;
+using RO.Models;
+using RO.Provider;
+using RO.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -16,7 +16,7 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace CALLAREN.Pages
+namespace RO.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PAGEAYARDIMEDIT : TellaviaContentPage

@@ -1,11 +1,11 @@
 using VelvoRio;
-using CALLAREN.Models;
-using CALLAREN.Provider;
+using RO.Models;
+using RO.Provider;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace CALLAREN.Pages
+namespace RO.Pages
 { 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PAGEBAGISCIEDIT : VelvoRio.Renderer.TellaviaContentPage
