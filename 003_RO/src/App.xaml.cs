@@ -17,7 +17,7 @@ namespace RO
         public App(string applicationFolder = "")
         {
             
-            VallavexAppL.Createlib(APPTYPE.Tellavia, "Tellavia", applicationFolder, "tellavia-data.vallavex", "tellavia-bekleyendata.vallavex", "tellavia-ayar.vallavex", "tellavia.lisans", "vallavex");
+            VallavexAppL.Createlib(APPTYPE.TELLAVIA, "Tellavia", applicationFolder, "tellavia-data.vallavex", "tellavia-bekleyendata.vallavex", "tellavia-ayar.vallavex", "tellavia.lisans", "vallavex");
             Device.SetFlags(new string[] { "SwipeView_Experimental", "RadioButton_Experimental", "Brush_Experimental", "UseLegacyRenderers", "Shapes_Experimental", "MediaElement_Experimental", "AppTheme_Experimental" });
             InitializeComponent();
 
@@ -109,7 +109,7 @@ namespace RO
         public static async Task OpenLoginPage()
         {
             await Task.Delay(0);
-            LoginPage LP = new LoginPage(APPTYPE.Tellavia);
+            LoginPage LP = new LoginPage(APPTYPE.TELLAVIA);
             ManagerLogin manager = new ManagerLogin( null,VallavexAppL.AktifSube);
 
             LP.Login += async (sender, e) =>

@@ -82,7 +82,7 @@ namespace RO
 
             // The loader is not hidden here; the opened page is left to end it once LoadData
             // finishes.
-            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.AyniBagis, "AYNİ BAĞIŞ LİSTE");
+            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.TellaviaABagis, "AYNİ BAĞIŞ LİSTE");
             await FunctionAnimation.OpenPage(this, PB, false);
             await PB.LoadData();
         }
@@ -91,7 +91,7 @@ namespace RO
         {
             await FunctionAnimation.ShowLoader(this);
 
-            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.NakdiBagis, "NAKDİ BAĞIŞ LİSTESİ");
+            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.TellaviaNBagis, "NAKDİ BAĞIŞ LİSTESİ");
             await FunctionAnimation.OpenPage(this, PB, false);
             await PB.LoadData();
         }
@@ -170,7 +170,7 @@ namespace RO
         {
             await FunctionAnimation.ShowLoader(this);
 
-            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.AyniBagis, "AYNİ BAĞIŞ LİSTE");
+            PAGEBAGIS PB = new PAGEBAGIS(VelvoRio.Models.FisTip.TellaviaABagis, "AYNİ BAĞIŞ LİSTE");
             await FunctionAnimation.OpenPage(this, PB, false);
             // The list is opened without LoadData, so its loader is stopped by hand before the
             // new-row form is opened on it.
@@ -182,7 +182,7 @@ namespace RO
         {
             await FunctionAnimation.ShowLoader(this);
 
-            PAGEBAGIS PB = new PAGEBAGIS(FisTip.NakdiBagis, "NAKDİ BAĞIŞ LİSTESİ");
+            PAGEBAGIS PB = new PAGEBAGIS(FisTip.TellaviaNBagis, "NAKDİ BAĞIŞ LİSTESİ");
             await FunctionAnimation.OpenPage(this, PB, false);
             PB.PageLoader.IsRunning = false;
             PB.PerformNewRow(sender, e);
@@ -281,7 +281,7 @@ namespace RO
         {
             await FunctionAnimation.ShowLoader(this);
 
-            PAGEBAGIS PB = new PAGEBAGIS(FisTip.AyniYardim, "AYNİ YARDIM LİSTE");
+            PAGEBAGIS PB = new PAGEBAGIS(FisTip.TellaviaAYardim, "AYNİ YARDIM LİSTE");
             await FunctionAnimation.OpenPage(this, PB, false);
             await PB.LoadData();
         }
@@ -290,7 +290,7 @@ namespace RO
         {
             await FunctionAnimation.ShowLoader(this);
 
-            PAGEBAGIS PB = new PAGEBAGIS(FisTip.NakdiYardim, "NAKDİ YARDIM LİSTESİ");
+            PAGEBAGIS PB = new PAGEBAGIS(FisTip.TellaviaNYardim, "NAKDİ YARDIM LİSTESİ");
             await FunctionAnimation.OpenPage(this, PB, false);
             await PB.LoadData();
         }

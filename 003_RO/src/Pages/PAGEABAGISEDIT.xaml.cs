@@ -61,7 +61,7 @@ namespace RO.Pages
             var template = new DataTemplate();
             // tipi must have a value here. Only SatisIrsaliyesi and AlisIrsaliyesi get a row view;
             // any other type keeps the empty DataTemplate.
-            if (Baslik.tipi.Value == (short)FisTip.SatisIrsaliyesi)
+            if (Baslik.tipi.Value == (short)FisTip.TellaviaAYardim)
             {
                 template = new DataTemplate(() =>
                 {
@@ -74,7 +74,7 @@ namespace RO.Pages
                 // in Data.
                 template.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding(".", BindingMode.Default, null, null, null, null));
             }
-            else if (Baslik.tipi.Value == (short)FisTip.AlisIrsaliyesi)
+            else if (Baslik.tipi.Value == (short)FisTip.TellaviaABagis)
             {
                 template = new DataTemplate(() =>
                 {
@@ -272,7 +272,7 @@ namespace RO.Pages
             if (P_ProjeKodu == null)
             {
                 load = true;
-                P_ProjeKodu = new PAGETANIM(GenelTanim.ProjeTanim, "PROJE LİSTESİ");
+                P_ProjeKodu = new PAGETANIM(GenelTanim.ProjeKodu, "PROJE LİSTESİ");
                 // Re-run so the newly created page gets its Select handler.
                 EventFill();
             }
@@ -289,7 +289,7 @@ namespace RO.Pages
             if (P_BelgeTipi == null)
             {
                 load = true;
-                P_BelgeTipi = new PAGETANIM(GenelTanim.BagisMakbuzTip, "BELGE LİSTESİ");
+                P_BelgeTipi = new PAGETANIM(GenelTanim.BelgeTipi, "BELGE LİSTESİ");
                 EventFill();
             }
             await FunctionAnimation.OpenPage(this, P_BelgeTipi);

@@ -89,30 +89,30 @@ namespace RO.Pages
             item.posno =ConvertF1.IntX(VallavexAppL.AktifSube.PosNo);
             // Only these four kinds open a page; for any other kind the loader is shown and then
             // hidden with nothing opened.
-            if (Tipi == FisTip.BAGIS_CIKIS)
+            if (Tipi == FisTip.TellaviaNBagis)
             {
                 PAGENBAGISEDIT nbgs = new PAGENBAGISEDIT(ManagerBagis.GetBaslik(), item);
                 nbgs.Completed += P_Completed;
                 await FunctionAnimation.OpenPage(this, nbgs, false);
             }
-            else if (Tipi == FisTip.PERAKENDE_ICIN_FIS)
+            else if (Tipi == FisTip.TellaviaNYardim)
             {
                 List<m_tb_stok> stokL = new List<m_tb_stok>();
-                PAGETCKIMLIKKONTROL pctk = new PAGETCKIMLIKKONTROL(FisTip.PERAKENDE_ICIN_FIS);
+                PAGETCKIMLIKKONTROL pctk = new PAGETCKIMLIKKONTROL(FisTip.TellaviaNYardim);
                 pctk.Completed += P_Completed1;
                 await FunctionAnimation.OpenPage(this, pctk, false);
             }
-            else if (Tipi == FisTip.YENI_AYNI_BAGIS)
+            else if (Tipi == FisTip.TellaviaABagis)
             {
                 List<m_tb_stok> stokL = new List<m_tb_stok>();
                 PAGEABAGISEDIT nbgs = new PAGEABAGISEDIT(item, stokL, "YENİ AYNİ BAĞIŞ");
                 nbgs.Completed += P_Completed;
                 await FunctionAnimation.OpenPage(this, nbgs, false);
             }
-            else if (Tipi == FisTip.TICKET_KIMLIK_KONTROL)
+            else if (Tipi == FisTip.TellaviaAYardim)
             {
                 List<m_tb_stok> stokL = new List<m_tb_stok>();
-                PAGETCKIMLIKKONTROL tck = new PAGETCKIMLIKKONTROL(FisTip.TICKET_KIMLIK_KONTROL);
+                PAGETCKIMLIKKONTROL tck = new PAGETCKIMLIKKONTROL(FisTip.TellaviaAYardim);
                 tck.Completed += P_Completed;
                 await FunctionAnimation.OpenPage(this, tck, false);
             }
@@ -148,13 +148,13 @@ namespace RO.Pages
                 rapor._bas.tipi = (short)Tipi;
                 rapor._bas.ekleyen = App.AktifKullanici.kullanicino;
                 rapor._bas.posno = ConvertF1.IntX(VallavexAppL.AktifSube.PosNo);
-                if (Tipi == FisTip.BAGIS_CIKIS)
+                if (Tipi == FisTip.TellaviaNBagis)
                 {
                     // FirstOrDefault passes null when the record has no detail lines.
                     PAGENBAGISEDIT nbgs = new PAGENBAGISEDIT(rapor._bas, rapor._det.FirstOrDefault());
                     await FunctionAnimation.OpenPage(this, nbgs, false);
                 }
-                else if (Tipi == FisTip.YENI_AYNI_BAGIS)
+                else if (Tipi == FisTip.TellaviaABagis)
                 {
                     foreach (m_te_fis_detay item in rapor._det)
                     {
@@ -196,7 +196,7 @@ namespace RO.Pages
             List<m_te_fis_detay> _RF = await ManagerBagis.GetList(Tipi);
             if (ManagerBagis.IsSuccess)
             {
-                if (Tipi == FisTip.TICKET_KIMLIK_KONTROL)
+                if (Tipi == FisTip.TellaviaAYardim)
                     _RF.ForEach(x => x.satir_not = x.cari_kodu);
                 foreach (m_te_fis_detay item in _RF)
                 {

@@ -83,7 +83,7 @@ namespace RO.Pages
             if (P_ProjeKodu == null)
             {
                 load = true;
-                P_ProjeKodu = new PAGETANIM(GenelTanim.proje_kodu, "PROJE LİSTESİ");
+                P_ProjeKodu = new PAGETANIM(GenelTanim.ProjeKodu, "PROJE LİSTESİ");
                 EventFill();
             }
             await FunctionAnimation.OpenPage(this, P_ProjeKodu, false);
@@ -100,7 +100,7 @@ namespace RO.Pages
             if (P_BelgeTipi == null)
             {
                 load = true;
-                P_BelgeTipi = new PAGETANIM(GenelTanim.belge_tipi, "BELGE LİSTESİ");
+                P_BelgeTipi = new PAGETANIM(GenelTanim.BelgeTipi, "BELGE LİSTESİ");
                 EventFill();
             }
             await FunctionAnimation.OpenPage(this, P_BelgeTipi, false);
@@ -194,7 +194,7 @@ namespace RO.Pages
                 {
                     FisTip fisTip = (FisTip)Data.tipi;
                     // Data.fisno was set just above, so the cast to int cannot fail on null here.
-                    MdlAktarimRapor ma = await ManagerBagis.Get(fisTip: (FisTip)Data.tipi, fisNo: (int)Data.fisno);
+                    MdlAktarimRapor ma = await ManagerBagis.Get(Tipi: (FisTip)Data.tipi, fisno: (int)Data.fisno);
                     if (ManagerBagis.IsSuccess)
                     {
                         VelvoRio.RServices.YaziciIslem.FisHazirla fisHazirla = new VelvoRio.RServices.YaziciIslem.FisHazirla();

@@ -32,12 +32,12 @@ namespace RO.Pages
 			colView.ItemsSource = Data;
 			DataTemplate Templete = new DataTemplate();
 			// Any other document type keeps the empty template.
-			if (Tipi == FisTip.SatinAlma)
+			if (Tipi == FisTip.TellaviaAYardim)
 			{
 				Templete = new DataTemplate(() => { var yr = new VIEWSATISSTOKEDITROW { TrashVisible = false }; yr.Completed += Yr_Select; return yr; });
 				Templete.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding("."));
 			}
-			else if (Tipi == FisTip.AlisIrsaliye)
+			else if (Tipi == FisTip.TellaviaABagis)
 			{
 				Templete = new DataTemplate(() => { var yr = new VIEWALISSTOKEDITROW { TrashVisible = false }; yr.Completed += Yr_Select; return yr; });
 				Templete.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding("."));

@@ -73,7 +73,7 @@ namespace RO.Pages
 
             // The value -1 selects a fixed currency list built here instead of a server call. With
             // TUMU nothing is assigned, so Liste keeps its previous value.
-            if (Tipi == GenelTanim.TUMU || Tipi ==(GenelTanim)(-1) )
+            if (Tipi == GenelTanim.Null || Tipi ==(GenelTanim)(-1) )
             {
                 if (Tipi == (GenelTanim)(-1))
                     Liste = new List<tb_tanim> { new tb_tanim { aciklama = "TL",refno = 0}, new tb_tanim { aciklama = "USD",refno = 1}, new tb_tanim { aciklama = "EUR",refno = 2}, new tb_tanim { aciklama = "GBP",refno = 3} };

@@ -97,14 +97,14 @@ namespace RO.Pages
                     Kisi.IRAdres = mSec.GetBosAdres(Kisi.Kisi.kisino);
                 }
 
-                if (Tipi == FisTip.AyniBagis)
+                if (Tipi == FisTip.TellaviaAYardim)
                 {
                     // In-kind aid gets an empty stock list and only the edit slip. The add slip is
                     // used only for cash aid.
                     PAGEAYARDIMEDIT pgSY = new PAGEAYARDIMEDIT(Kisi.Kisi, Kisi.IRAdres, Kisi.Kimlik, mSec.GetBosBasvuru(), FisDetayEditTemp, new List<m_tb_stok>(), "YENİ AYNİ YARDIM");
                     await FunctionAnimation.OpenPage(this, pgSY);
                 }
-                else if (Tipi == FisTip.NakdiBagis)
+                else if (Tipi == FisTip.TellaviaNYardim)
                 {
                     PAGEYARDIMEDIT pgNY = new PAGEYARDIMEDIT(Kisi.Kisi, Kisi.IRAdres, Kisi.Kimlik, mSec.GetBosBasvuru(), FisDetayEditTemp, FisDetayAddTemp, "YENİ NAKDİ YARDIM");
                     await FunctionAnimation.OpenPage(this, pgNY);

@@ -88,7 +88,7 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         if (P_ProjeKodu == null)
         {
             load = true;
-            P_ProjeKodu = new PAGETANIM(GenelTanim.PojeKodu, "PROJE LİSTESİ");
+            P_ProjeKodu = new PAGETANIM(GenelTanim.ProjeKodu, "PROJE LİSTESİ");
             EventFill();
         }
         await FunctionAnimation.OpenPage(this, P_ProjeKodu);
@@ -104,7 +104,7 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         if (P_BelgeTipi == null)
         {
             load = true;
-            P_BelgeTipi = new PAGETANIM(GenelTanim.YardimBelgeTipi, "BELGE LİSTESİ");
+            P_BelgeTipi = new PAGETANIM(GenelTanim.BelgeTipi, "BELGE LİSTESİ");
             EventFill();
         }
         await FunctionAnimation.OpenPage(this, P_BelgeTipi);

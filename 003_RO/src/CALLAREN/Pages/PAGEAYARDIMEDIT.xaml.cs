@@ -97,7 +97,7 @@ namespace RO.Pages
             // Alisveris. Any other type keeps this empty template. Both row views report edits
             // through Completed so the total can be recomputed.
             DataTemplate iDataTemplate = new DataTemplate();
-            if (Baslik.tipi.Value == (int)FisTip.Satis)
+            if (Baslik.tipi.Value == (int)FisTip.TellaviaAYardim)
             {
                 iDataTemplate = new DataTemplate(() =>
                 {
@@ -109,7 +109,7 @@ namespace RO.Pages
                 });
                 iDataTemplate.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding("."));
             }
-            else if (Baslik.tipi.Value == (int)FisTip.Alisveris)
+            else if (Baslik.tipi.Value == (int)FisTip.TellaviaABagis)
             {
                 iDataTemplate = new DataTemplate(() =>
                 {

@@ -70,7 +70,7 @@ namespace RO.Pages
         private async void Click_Doviz(object sender, EventArgs e)
         {
             await VelvoRio.FunctionAnimation.ShowLoader(this);
-            PAGETANIM P_Doviz = new PAGETANIM(VelvoRio.Models.GenelTanim.tbproje, "PROJE LİSTESİ");
+            PAGETANIM P_Doviz = new PAGETANIM(VelvoRio.Models.GenelTanim.Doviz, "PROJE LİSTESİ");
             await VelvoRio.FunctionAnimation.OpenPage(this, P_Doviz);
             // Subscribed after the picker opens but before LoadData, so no selection can happen
             // before a handler exists.
