@@ -5,9 +5,9 @@ using VelvoRio.Modelss;
 using VelvoRio.Pages;
 using VelvoRio.Renderer;
 using VelvoRio.Views;
-using CALLAREN.Model;
-using CALLAREN.Provider;
-using CALLAREN.Views;
+using RO.Models;
+using RO.Provider;
+using RO.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -16,7 +16,7 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace CALLAREN.Pages
+namespace RO.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PAGEAYARDIMEDIT : TellaviaContentPage
@@ -97,7 +97,7 @@ namespace CALLAREN.Pages
             // Alisveris. Any other type keeps this empty template. Both row views report edits
             // through Completed so the total can be recomputed.
             DataTemplate iDataTemplate = new DataTemplate();
-            if (Baslik.tipi.Value == (int)FisTip.Satis)
+            if (Baslik.tipi.Value == (int)FisTip.TellaviaAYardim)
             {
                 iDataTemplate = new DataTemplate(() =>
                 {
@@ -109,7 +109,7 @@ namespace CALLAREN.Pages
                 });
                 iDataTemplate.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding("."));
             }
-            else if (Baslik.tipi.Value == (int)FisTip.Alisveris)
+            else if (Baslik.tipi.Value == (int)FisTip.TellaviaABagis)
             {
                 iDataTemplate = new DataTemplate(() =>
                 {

@@ -1,11 +1,11 @@
 using VelvoRio;
-using CALLAREN.Models;
-using CALLAREN.Provider;
+using RO.Models;
+using RO.Provider;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace CALLAREN.Pages
+namespace RO.Pages
 { 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PAGEBAGISCIEDIT : VelvoRio.Renderer.TellaviaContentPage
@@ -70,7 +70,7 @@ namespace CALLAREN.Pages
         private async void Click_Doviz(object sender, EventArgs e)
         {
             await VelvoRio.FunctionAnimation.ShowLoader(this);
-            PAGETANIM P_Doviz = new PAGETANIM(VelvoRio.Models.GenelTanim.tbproje, "PROJE LİSTESİ");
+            PAGETANIM P_Doviz = new PAGETANIM(VelvoRio.Models.GenelTanim.Doviz, "PROJE LİSTESİ");
             await VelvoRio.FunctionAnimation.OpenPage(this, P_Doviz);
             // Subscribed after the picker opens but before LoadData, so no selection can happen
             // before a handler exists.
