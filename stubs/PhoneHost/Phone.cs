@@ -141,27 +141,12 @@ namespace PhoneHost
 
             Run(() =>
             {
-                var app = (create ?? DefaultApp)(AppFolder);
+                var app = create != null ? create(AppFolder) : new RO.App(AppFolder);
                 app.NavigationProxy.Inner = navigation;
                 app.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(Application.MainPage)) MainPageChanged(); };
                 MainPageChanged();
                 app.SendStart();
             });
-        }
-
-        // Until RO.App compiles: the library's own start, as RO.App drives it.
-        static Application DefaultApp(string folder)
-        {
-            var app = new Application();
-            VallavexAppL.Createlib(APPTYPE.TELLAVIA, "Tellavia", folder, "tellavia-data.vallavex", "tellavia-bekleyendata.vallavex", "tellavia-ayar.vallavex", "tellavia.lisans", "vallavex");
-            app.Resources.MergedDictionaries.Add(new VelvoRio.Themes.LightTheme());
-            VallavexAppL.StartCompleted += async (s, e) =>
-            {
-                if (e == 1) Application.Current.MainPage = new VelvoRio.Pages.Login.LoginPage(APPTYPE.TELLAVIA);
-                else await VallavexAppL.OpenKurulumPage(false);
-            };
-            _ = VallavexAppL.AppStart();
-            return app;
         }
 
         // ---- the main loop ----

@@ -10,7 +10,7 @@ namespace RO.Provider
 {
     public class BaseManager
     {
-        public string ApiUrl => "http://" + Sube.IP + ":" + Sube.Port + "/" + (Sube.IP == "203.0.113.10" ? "demo_api" : "ws_api") + "/";
+        public string ApiUrl => "http://" + Sube.IP + ":" + Sube.Port + "/" + (Sube.IP == VallavexAppL.DemoSunucuIP ? "demo_api" : "ws_api") + "/";
         public event EventHandler<string> ChangedMessage = delegate { };
         public bool IsSuccess { get; set; }
         public SQLiteConnection DbCon { get; set; }
