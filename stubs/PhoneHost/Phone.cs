@@ -35,8 +35,8 @@ namespace PhoneHost
         internal Action<string> Answer;
         internal DateTime Until = DateTime.MaxValue;
         public override string ToString() =>
-            ($"{Kind}{(string.IsNullOrEmpty(Title) ? "" : " \"" + Title + "\"")}: {Message?.Replace("\r", "").Replace("\n", " / ")} " +
-            string.Concat(Choices.Select(c => "[" + c + "] "))).TrimEnd();
+            Kind + (string.IsNullOrEmpty(Title) ? "" : " \"" + Title + "\"") + ":" + (string.IsNullOrEmpty(Message) ? "" : " " + Message.Replace("\r", "").Replace("\n", " / ")) +
+            string.Concat(Choices.Select(c => " [" + c + "]"));
     }
 
     public static partial class Phone

@@ -14,13 +14,14 @@ namespace PhoneHost
 {
     public static partial class Phone
     {
-        /// <summary>A visible element of the screen: its x:Name, its list row (0 = not in a list) and whether a tap reaches it.</summary>
+        /// <summary>A visible element of the screen: its x:Name, its list row (0 = not in a list) and what a tap on it reaches.</summary>
         public class Seen
         {
-            public Element Element;
+            public Element Element, Tap;
             public string Name, Owner;
             public int Row;
-            public bool Tappable, Loading;
+            public bool Loading;
+            public bool Tappable => Tap != null;
             public override string ToString() => Line(this);
         }
 
@@ -35,26 +36,26 @@ namespace PhoneHost
             var list = new List<Seen>();
             var known = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
             int row = 0;
-            void Visit(Element e, int inRow, bool tap, string owner, bool loading)
+            void Visit(Element e, int inRow, Element tap, string owner, bool loading)
             {
                 if (e is VisualElement v && !v.IsVisible) return;
                 if (NameScope.GetNameScope(e) is NameScope scope && names?.GetValue(scope) is Dictionary<string, object> named)
                     foreach (var n in named) known.TryAdd(n.Value, n.Key);
-                tap |= e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || e is Button || e is ImageButton || e is CheckBox;
-                var seen = new Seen { Element = e, Name = known.GetValueOrDefault(e), Owner = owner, Row = inRow, Tappable = tap, Loading = loading };
+                if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || e is Button || e is ImageButton || e is CheckBox) tap = e;
+                var seen = new Seen { Element = e, Name = known.GetValueOrDefault(e), Owner = owner, Row = inRow, Tap = tap, Loading = loading };
                 list.Add(seen);
                 if (e is ContentView && seen.Name != null && seen.Name != "this") owner = seen.Name;
                 if (e is StructuredItemsView items)
                 {
                     if (items.Header is View header) Visit(Adopt(header, items), inRow, tap, owner, loading);
-                    foreach (var item in Rows(items)) Visit(item, ++row, false, null, loading);
+                    foreach (var item in Rows(items)) Visit(item, ++row, null, null, loading);
                     if (items.Footer is View footer) Visit(Adopt(footer, items), inRow, tap, owner, loading);
                     return;
                 }
                 foreach (var child in ((IElementController)e).LogicalChildren) Visit(child, inRow, tap, owner, loading);
             }
-            if (LoaderShown) Visit(Loader, 0, false, null, true);
-            if (TopPage != null) Visit(TopPage, 0, false, null, false);
+            if (LoaderShown) Visit(Loader, 0, null, null, true);
+            if (TopPage != null) Visit(TopPage, 0, null, null, false);
             return list;
         }
 
@@ -89,7 +90,7 @@ namespace PhoneHost
         /// <summary>The text an element shows: a label's or button's text, an entry's text or placeholder, an icon's glyph or file.</summary>
         public static string TextOf(Element e) => e switch
         {
-            Label l => l.FormattedText?.ToString() ?? l.Text,
+            Label l => Icon(l.FormattedText?.ToString() ?? l.Text),
             Button b => b.Text,
             InputView i => i.GetType().GetProperty("Placeholder")?.GetValue(i) as string,
             Image image => ImageText(image.Source),
@@ -99,16 +100,41 @@ namespace PhoneHost
 
         static string ImageText(ImageSource source) => source switch
         {
-            FontImageSource f => "icon-" + string.Concat((f.Glyph ?? "").Select(c => ((int)c).ToString("x"))),
+            FontImageSource f => Icon(f.Glyph),
             FileImageSource f => f.File,
             _ => null
         };
+
+        // An icon font's glyph (private use characters) is shown by its code, e.g. "icon-f142".
+        static string Icon(string text) =>
+            !string.IsNullOrEmpty(text) && text.All(c => c >= '\ue000' && c <= '\uf8ff') ? "icon-" + string.Concat(text.Select(c => ((int)c).ToString("x"))) : text;
+
+        /// <summary>
+        /// The methods a tap on the element runs, as the XAML names them in Click, Clicked or Tapped (e.g.
+        /// "Click_Menu"): the first a page handles, walking up from the element, else the first found.
+        /// </summary>
+        public static string Handlers(Element e)
+        {
+            List<string> first = null;
+            for (var x = e; x != null && x is not Page; x = x.Parent)
+            {
+                var sources = new List<object> { x };
+                if (x is View v) sources.AddRange(v.GestureRecognizers.OfType<TapGestureRecognizer>());
+                var calls = sources.SelectMany(o => new[] { "Click", "Clicked", "Tapped" }.Select(f => Field(o.GetType(), f)?.GetValue(o) as Delegate))
+                    .Where(d => d != null).SelectMany(d => d.GetInvocationList()).Where(d => !d.Method.Name.Contains('<')).ToList();
+                if (calls.Any(d => d.Target is Page)) return string.Join(",", calls.Where(d => d.Target is Page).Select(d => d.Method.Name).Distinct());
+                if (calls.Count > 0) first ??= calls.Select(d => d.Method.Name).Distinct().ToList();
+            }
+            return string.Join(",", first ?? new List<string>());
+        }
+
+        static FieldInfo Field(Type type, string name) =>
+            type == null ? null : type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) ?? Field(type.BaseType, name);
 
         static string Line(Seen s)
         {
             var e = s.Element;
             var name = s.Name != null ? "  #" + s.Name : "";
-            var tap = s.Tappable ? "* " : "";
             switch (e)
             {
                 case Page p: return "=== " + p.GetType().Name + (string.IsNullOrEmpty(p.Title) ? "" : " \"" + p.Title + "\"") + " ===";
@@ -123,7 +149,7 @@ namespace PhoneHost
                 case Label or Image or ImageButton:
                     var t = TextOf(e);
                     if (string.IsNullOrWhiteSpace(t) || e is Image && !s.Tappable) return null;
-                    return tap + t.Replace("\r", "").Replace("\n", " / ") + name;
+                    return t.Replace("\r", "").Replace("\n", " / ") + name;
                 default: return null;
             }
         }
@@ -133,16 +159,40 @@ namespace PhoneHost
         {
             if (!IsMainThread) { string result = null; Run(() => result = ScreenText()); return result; }
             var lines = new List<string>();
-            int row = 0;
             var all = Elements();
+            int row = 0;
+            Seen groupOf = null;
+            var group = new List<string>();
+            void Add(int inRow, string line)
+            {
+                if (inRow != row && inRow > 0) lines.Add("row " + inRow + ":");
+                row = inRow;
+                lines.Add((row > 0 ? "    " : "  ") + line);
+            }
+            // The texts and icons one tap reaches make one line: "* text | text" (icons only when there is no text).
+            void Flush()
+            {
+                if (groupOf == null) return;
+                var texts = group.Where(t => !t.StartsWith("icon-")).ToList();
+                var handlers = texts.Count == 0 ? Handlers(groupOf.Element) : "";
+                Add(groupOf.Row, "* " + string.Join(" | ", texts.Count > 0 ? texts : group) + (handlers != "" ? "  (" + handlers + ")" : ""));
+                groupOf = null;
+                group.Clear();
+            }
             foreach (var s in all.Where(s => !s.Loading))
             {
                 var line = Line(s);
                 if (line == null) continue;
-                if (s.Row != row && s.Row > 0) lines.Add("row " + s.Row + ":");
-                row = s.Row;
-                lines.Add((row > 0 ? "    " : "  ") + line);
+                if (s.Element is Label or Image or ImageButton && s.Tappable)
+                {
+                    if (groupOf == null || groupOf.Tap != s.Tap || groupOf.Row != s.Row) { Flush(); groupOf = s; }
+                    group.Add(line);
+                    continue;
+                }
+                Flush();
+                Add(s.Row, line);
             }
+            Flush();
             if (lines.Count > 0) lines[0] = lines[0].Trim() + (ModalStack.Count > 0 ? "  (modal " + ModalStack.Count + ")" : "") + (StatusBar != null ? "  [status bar " + StatusBar + "]" : "");
             if (LoaderShown) lines.Add("--- loading: " + string.Join(" ", all.Where(s => s.Loading && s.Element != Loader).Select(Line).Where(l => l != null)));
             foreach (var d in OpenDialogs()) lines.Add("--- " + d);
@@ -164,6 +214,7 @@ namespace PhoneHost
             var all = Elements().Where(s => row == 0 || s.Row == row).ToList();
             return (all.FirstOrDefault(s => s.Name == key)
                 ?? all.FirstOrDefault(s => TextOf(s.Element) == key)
+                ?? all.FirstOrDefault(s => s.Tappable && TextOf(s.Element) != null && Handlers(s.Element).Split(',').Contains(key))
                 ?? all.FirstOrDefault(s => string.Equals(s.Name, key, StringComparison.CurrentCultureIgnoreCase)
                     || string.Equals(TextOf(s.Element)?.Trim(), key, StringComparison.CurrentCultureIgnoreCase)))?.Element
                 ?? throw new ArgumentException("Nothing on the screen is named or shows \"" + key + "\"" + (row > 0 ? " in row " + row : "") + ".");
