@@ -207,7 +207,7 @@ namespace PhoneHost
             catch (Exception e)
             {
                 Errors.Add(e);
-                Show("error: " + e.GetBaseException().GetType().Name + ": " + e.GetBaseException().Message);
+                Show("crash (a phone would close the app): " + e.GetBaseException().GetType().Name + ": " + e.GetBaseException().Message);
             }
         }
 
