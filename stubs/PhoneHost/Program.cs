@@ -67,7 +67,7 @@ while (true)
                 {
                     var (row, key) = Row(rest);
                     var text = "";
-                    if (key.Contains(" = ")) { text = key[(key.IndexOf(" = ") + 3)..]; key = key[..key.IndexOf(" = ")]; }
+                    if (key.Contains(" =")) { text = key[(key.IndexOf(" =") + 2)..].TrimStart(); key = key[..key.IndexOf(" =")]; }
                     else if (key.Contains(' ')) { text = key[(key.IndexOf(' ') + 1)..]; key = key[..key.IndexOf(' ')]; }
                     Phone.Type(key.Trim(), text, row);
                     break;
