@@ -114,8 +114,10 @@ namespace PhoneHost
 
         /// <summary>
         /// Starts the app on a folder as a phone starts its process: the settings point at the server
-        /// stand-in, the folders are set, what the last run left in Forms and VallavexAppL's start event
-        /// is cleared, then the app is created (default: new RO.App(folder)) and started.
+        /// stand-in, the folders are set, what the last run left (queued work, Forms' message subscribers,
+        /// VallavexAppL's start event, the loader, pages, dialogs) is cleared, then the app is created
+        /// (default: new RO.App(folder)) and started. The folder above the app folder is the Documents
+        /// folder unless DocumentFolder says otherwise.
         /// </summary>
         public static void StartApp(string folder, Func<string, Application> create = null)
         {
@@ -132,6 +134,7 @@ namespace PhoneHost
             SubscribeDialogs();
             typeof(VallavexAppL).GetField(nameof(VallavexAppL.StartCompleted), BindingFlags.Static | BindingFlags.NonPublic)
                 .SetValue(null, (EventHandler<int>)delegate { });
+            while (queue.TryTake(out _)) { }
             FunctionAnimation.LoaderStatus = false;
             LoaderShown = false;
             navigation.Modals.Clear();
