@@ -1,0 +1,74 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+using System.Threading;
+using PhoneHost;
+using RO.Provider;
+using VelvoRio;
+using VelvoRio.Pages.Kurulum;
+using VelvoRio.Pages.Login;
+using Xamarin.Forms;
+using Xunit;
+
+namespace RO.Tests
+{
+    /// <summary>
+    /// The server stand-in (stubs/WsApi) for the tests that talk to it: started once from its build output
+    /// unless one already answers at Phone.Server, and stopped when the tests end.
+    /// </summary>
+    public static class Sunucu
+    {
+        static Process islem;
+
+        public static void Baslat()
+        {
+            lock (typeof(Sunucu))
+            {
+                if (Cevapliyor())
+                    return;
+                var dll = Path.Combine(AppContext.BaseDirectory.Replace(Path.Combine("tests", "RO.Tests"), Path.Combine("stubs", "WsApi")), "WsApi.dll");
+                islem = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {Phone.Server}") { RedirectStandardOutput = true, RedirectStandardError = true });
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => islem.Kill();
+                for (int i = 0; i < 100 && !Cevapliyor(); i++)
+                    Thread.Sleep(300);
+                Assert.True(Cevapliyor(), "stubs/WsApi did not start: " + dll);
+            }
+        }
+
+        static bool Cevapliyor()
+        {
+            try
+            {
+                using var hc = new HttpClient { Timeout = TimeSpan.FromSeconds(2) };
+                return hc.GetAsync(Phone.Server + "/ws_api/tellavia/control").Result.IsSuccessStatusCode;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// A demo setup on a fresh folder, then, behind the licence check (the stand-in refuses every
+        /// licence), the user from ManagerLogin.Get and a new MainPage, as App.OpenLoginPage does after it.
+        /// </summary>
+        public static MainPage GirisYap(string klasor, string kodu = "demo", string sifre = "demo")
+        {
+            Baslat();
+            Phone.StartApp(klasor);
+            Assert.True(Phone.RunUntil(() => Phone.TopPage is KurulumPage_1), Phone.ScreenText());
+            Phone.Tap("DEMO KURULUM");
+            Assert.True(Phone.RunUntil(() => Phone.TopPage is LoginPage), Phone.ScreenText());
+            return Phone.Run(async () =>
+            {
+                var manager = new ManagerLogin(null, VallavexAppL.AktifSube);
+                App.AktifKullanici = await manager.Get(kodu, sifre);
+                Assert.True(manager.IsSuccess, manager.Message);
+                var sayfa = new MainPage();
+                Application.Current.MainPage = sayfa;
+                return sayfa;
+            });
+        }
+    }
+}
