@@ -15,7 +15,8 @@ namespace RO.Tests
 {
     /// <summary>
     /// The server stand-in (stubs/WsApi) for the tests that talk to it: started once from its build output
-    /// unless one already answers at Phone.Server, and stopped when the tests end.
+    /// unless one already answers at Phone.Server (RO_SUNUCU, if set, names another address), and stopped
+    /// when the tests end.
     /// </summary>
     public static class Sunucu
     {
@@ -25,6 +26,7 @@ namespace RO.Tests
         {
             lock (typeof(Sunucu))
             {
+                Phone.Server = Environment.GetEnvironmentVariable("RO_SUNUCU") ?? Phone.Server;
                 if (Cevapliyor())
                     return;
                 var dll = Path.Combine(AppContext.BaseDirectory.Replace(Path.Combine("tests", "RO.Tests"), Path.Combine("stubs", "WsApi")), "WsApi.dll");
