@@ -152,6 +152,19 @@ namespace PhoneHost
             });
         }
 
+        /// <summary>
+        /// Behind the licence check, which the server stand-in always refuses: the user from ManagerLogin.Get
+        /// on the saved setup and a new MainPage, as App.OpenLoginPage does after a login.
+        /// </summary>
+        public static void Login(string kodu, string sifre) => Run(async () =>
+        {
+            var manager = new RO.Provider.ManagerLogin(null, VallavexAppL.AktifSube);
+            var kullanici = await manager.Get(kodu, sifre);
+            if (!manager.IsSuccess) throw new InvalidOperationException(manager.Message);
+            RO.App.AktifKullanici = kullanici;
+            Application.Current.MainPage = new RO.MainPage();
+        });
+
         // ---- the main loop ----
 
         public static void BeginInvoke(Action action) => queue.Add(action);

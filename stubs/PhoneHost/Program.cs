@@ -19,6 +19,7 @@ commands (one a line):
   pull                       pull the list down to refresh it
   scroll                     scroll the list to its end
   wait [SECONDS]             let timers and toasts run (default 2)
+  giris KODU SIFRE           behind the licence check (it refuses): the user from ManagerLogin.Get, then a new MainPage
   quit";
 
 if (args.Length == 0 || args[0].StartsWith("-")) { Console.WriteLine(usage); return 1; }
@@ -77,6 +78,7 @@ while (true)
             case "back": Phone.Back(); break;
             case "pull": Phone.Pull(); break;
             case "scroll": Phone.Scroll(); break;
+            case "giris": Phone.Login(rest.Split(' ')[0], rest.Contains(' ') ? rest[(rest.IndexOf(' ') + 1)..] : ""); break;
             case "wait": Phone.Wait(TimeSpan.FromSeconds(rest == "" ? 2 : double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
             default: Console.WriteLine(usage); continue;
         }
