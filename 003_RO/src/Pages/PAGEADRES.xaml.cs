@@ -46,6 +46,7 @@ namespace RO.Pages
             satirlar.SetBinding(VIEWADRESROW.AdresProperty, new Binding("."));
             colView.ItemTemplate = satirlar;
             this.Title = Baslik;
+            colView.RemainingItemsThresholdReached += Aktarimli_Yukleme;
         }
 
         //Select olayı
@@ -57,6 +58,8 @@ namespace RO.Pages
         //Listeyi Yeniden Yükleme
         private async void refresh_Page(object sender, EventArgs e)
         {
+            page = 0;
+            loadok = false;
             await LoadData();
         }
         public async Task LoadData()

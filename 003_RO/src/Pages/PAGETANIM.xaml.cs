@@ -53,6 +53,7 @@ namespace RO.Pages
             });
             colView.ItemTemplate.SetBinding(VIEWTANIMROW.TanimProperty, new Binding(".", mode: BindingMode.Default));
             Title = Baslik;
+            colView.RemainingItemsThresholdReached += Aktarimli_Yukleme;
         }
 
         void Yr_Select(object sender, tb_tanim e)
@@ -61,6 +62,8 @@ namespace RO.Pages
         }
         private async void refresh_Page(object sender,EventArgs e)
         {
+            page = 0;
+            loadok = false;
             await LoadData();
         }
 
