@@ -85,9 +85,9 @@ namespace RO.Pages
             else
                 Liste = await ManagerTanim.GetList(Tipi, searchBar.Text);
 
-            // IsSuccess is read from ManagerTanim even when no GetList call was made in this pass,
-            // so the result of an earlier call decides what is shown.
-            if (ManagerTanim.IsSuccess == true)
+            // The fixed currency list needs no call; otherwise GetList's IsSuccess decides what is
+            // shown.
+            if (Tipi == (GenelTanim)(-1) || ManagerTanim.IsSuccess == true)
             {
                 List<tb_tanim> Listele = new List<tb_tanim>();
                 
