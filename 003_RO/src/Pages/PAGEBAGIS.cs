@@ -121,6 +121,7 @@ namespace RO.Pages
 
         void P_Completed1(object sender, EventArgs e)
         {
+            P_Completed(sender, e);
         }
 
         async void P_Completed(object sender, EventArgs e)

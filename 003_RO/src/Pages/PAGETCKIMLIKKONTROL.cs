@@ -29,6 +29,13 @@ namespace RO.Pages
             await FunctionAnimation.ClosePage(this);
         }
 
+        // A saved aid closes this page too and is handed on to the list.
+        async void Yardim_Completed(object sender, EventArgs e)
+        {
+            await FunctionAnimation.ClosePage(this);
+            Completed(sender, e);
+        }
+
         async void Clicked_Next(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(txtTC.Text))
@@ -102,11 +109,13 @@ namespace RO.Pages
                     // In-kind aid gets an empty stock list and only the edit slip. The add slip is
                     // used only for cash aid.
                     PAGEAYARDIMEDIT pgSY = new PAGEAYARDIMEDIT(Kisi.Kisi, Kisi.IRAdres, Kisi.Kimlik, mSec.GetBosBasvuru(), FisDetayEditTemp, new List<m_tb_stok>(), "YENİ AYNİ YARDIM");
+                    pgSY.Completed += Yardim_Completed;
                     await FunctionAnimation.OpenPage(this, pgSY);
                 }
                 else if (Tipi == FisTip.TellaviaNYardim)
                 {
                     PAGEYARDIMEDIT pgNY = new PAGEYARDIMEDIT(Kisi.Kisi, Kisi.IRAdres, Kisi.Kimlik, mSec.GetBosBasvuru(), FisDetayEditTemp, FisDetayAddTemp, "YENİ NAKDİ YARDIM");
+                    pgNY.Completed += Yardim_Completed;
                     await FunctionAnimation.OpenPage(this, pgNY);
                 }
             }
