@@ -176,6 +176,7 @@ namespace RO.Pages
             await FunctionAnimation.ShowLoader(this,"","");
 
             PAGEBAGISCIEDIT pCyg = new PAGEBAGISCIEDIT(ManagerCari.GetBosBagisci(),ManagerCari.GetBosAdres());
+            pCyg.Completed += refresh_Page;
             await FunctionAnimation.OpenPage(this, pCyg);
 
             await FunctionAnimation.HideLoader(this);
