@@ -50,9 +50,9 @@ namespace RO.Pages
 
 		private void Yr_Select(object sender, m_tb_stok e)
 		{
-			// The picked item is tagged with this page's document type before it is reported to
-			// the caller.
-			e.Tipi = (int)Tipi;
+			// The picked item gets the pricing code btutar, fiyatno and kdv read before it is
+			// reported to the caller: 771 (purchase) for a donation, 761 (sale) for aid.
+			e.Tipi = Tipi == FisTip.TellaviaABagis ? 771 : 761;
 			Select(this.searchBar, e);
 		}
 
