@@ -94,9 +94,9 @@ foreach (var kok in new[] { "/ws_api/tellavia", "/demo_api/tellavia" })
         Ok(T("stoklar").Where(s => Has(Q(q, "search"), S(s, "stok_adi"), S(s, "stok_kodu"))).ToList())));
     g.MapGet("/gettanimlist", (HttpRequest q) => Kilitli(() =>
         Ok(T("tanimlar").Where(t => I(t, "reftip") == Qi(q, "tipi") && Has(Q(q, "search"), S(t, "aciklama"), S(t, "refkodu"))).ToList())));
-    // tipi is the level of the entries (PAGEYARDIMEDIT) or of their parent (PAGEAYARDIMEDIT): both are served.
+    // tipi is the level of the entries listed (AdresT), referansno the arefno of the entry above them.
     g.MapGet("/getadreslist", (HttpRequest q) => Kilitli(() =>
-        Ok(T("adresler").Where(a => I(a, "arefno_b") == Qi(q, "referansno") && (I(a, "tipi") == Qi(q, "tipi") || I(a, "tipi") == Qi(q, "tipi") + 1)
+        Ok(T("adresler").Where(a => I(a, "arefno_b") == Qi(q, "referansno") && I(a, "tipi") == Qi(q, "tipi")
             && Has(Q(q, "search"), S(a, "aciklama"), S(a, "kodu"))).ToList())));
     g.MapGet("/getkisi", (HttpRequest q) => Kilitli(() =>
         Ok(T("kisiler").FirstOrDefault(k => Q(q, "tc") != "" && S(k["Kisi"], "tc_kimlikno") == Q(q, "tc")))));

@@ -158,13 +158,13 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
     }
 
     /// <summary>
-    /// Static, so each address lookup page is created and loaded once and then shared by every
-    /// instance of this edit page.
+    /// Each address lookup page belongs to this edit page (its Select handler fills this page's
+    /// entries); a lower level is built again when the level above it changed.
     /// </summary>
-    private static PAGEADRES P_Il { get; set; }
-    private static PAGEADRES P_Ilce { get; set; }
-    private static PAGEADRES P_Semt { get; set; }
-    private static PAGEADRES P_Mahalle { get; set; }
+    private PAGEADRES P_Il { get; set; }
+    private PAGEADRES P_Ilce { get; set; }
+    private PAGEADRES P_Semt { get; set; }
+    private PAGEADRES P_Mahalle { get; set; }
 
     private async void Click_Il(object sender, EventArgs e)
     {
@@ -199,7 +199,7 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         {
             await FunctionAnimation.ShowLoader(this);
             bool load = false;
-            if (P_Ilce == null)
+            if (P_Ilce == null || P_Ilce.ReferansNo != ConvertF1.IntX(txtIl.Value))
             {
                 load = true;
                 P_Ilce = new PAGEADRES(AdresT.Ilce, ConvertF1.IntX(txtIl.Value), $"İLÇE LİSTESİ({txtIl.Text})");
@@ -210,10 +210,6 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
                     await FunctionAnimation.ClosePage(this, P_Ilce);
                 };
             }
-            // Clears the cached district list when the province now chosen differs from the one
-            // the list was built for, so districts of another province are not offered.
-            if (P_Ilce.ReferansNo != ConvertF1.IntX(txtIl.Value))
-                P_Ilce.Data.Clear();
             await FunctionAnimation.OpenPage(this, P_Ilce);
             if (load)
                 await P_Ilce.LoadData();
@@ -228,7 +224,7 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         {
             await FunctionAnimation.ShowLoader(this);
             bool load = false;
-            if (P_Semt == null)
+            if (P_Semt == null || P_Semt.ReferansNo != ConvertF1.IntX(txtIlce.Value))
             {
                 load = true;
                 P_Semt = new PAGEADRES(AdresT.Semt, ConvertF1.IntX(txtIlce.Value), $"SEMT LİSTESİ({txtIlce.Text})");
@@ -239,9 +235,6 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
                     await FunctionAnimation.ClosePage(this, P_Semt);
                 };
             }
-            // Clears the cached list when the district changed since the list was built.
-            if (P_Semt.ReferansNo != ConvertF1.IntX(txtIlce.Value))
-                P_Semt.Data.Clear();
             await FunctionAnimation.OpenPage(this, P_Semt);
             if (load)
                 await P_Semt.LoadData();
@@ -255,7 +248,7 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         {
             await FunctionAnimation.ShowLoader(this);
             bool load = false;
-            if (P_Mahalle == null)
+            if (P_Mahalle == null || P_Mahalle.ReferansNo != ConvertF1.IntX(txtSemt.Value))
             {
                 load = true;
                 P_Mahalle = new PAGEADRES(AdresT.Mahalle, ConvertF1.IntX(txtSemt.Value), $"MAHALLE LİSTESİ({txtSemt.Text})");
@@ -266,9 +259,6 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
                     await FunctionAnimation.ClosePage(this, P_Mahalle);
                 };
             }
-            // Clears the cached list when the quarter changed since the list was built.
-            if (P_Mahalle.ReferansNo != ConvertF1.IntX(txtSemt.Value))
-                P_Mahalle.Data.Clear();
             await FunctionAnimation.OpenPage(this, P_Mahalle);
             if (load)
                 await P_Mahalle.LoadData();

@@ -328,13 +328,14 @@ namespace RO.Pages
         }
 
         /// <summary>
-        /// These address pickers are static, so one instance of each is shared by every open edit
-        /// page and keeps its list between visits.
+        /// These address pickers belong to this edit page (their Select handlers fill its entries)
+        /// and keep their lists between visits; a lower level is built again when the level above
+        /// it changed.
         /// </summary>
-        private static PAGEADRES P_Il { get; set; }
-        private static PAGEADRES P_Ilce { get; set; }
-        private static PAGEADRES P_Semt { get; set; }
-        private static PAGEADRES P_Mahalle { get; set; }
+        private PAGEADRES P_Il { get; set; }
+        private PAGEADRES P_Ilce { get; set; }
+        private PAGEADRES P_Semt { get; set; }
+        private PAGEADRES P_Mahalle { get; set; }
 
         private async void Click_Il(object sender, EventArgs e)
         {
@@ -345,7 +346,7 @@ namespace RO.Pages
                 load = true;
                 // The province picker is created only once, for the fixed country reference 212.
                 // Its list is loaded only the first time it is opened.
-                P_Il = new PAGEADRES(AdresT.Ulke, 212, "İL LİSTESİ(TUR-TURKEY)");
+                P_Il = new PAGEADRES(AdresT.Il, 212, "İL LİSTESİ(TUR-TURKEY)");
                 P_Il.Select += async (s, il) =>
                 {
                     txtIl.Text = il.aciklama;
@@ -371,23 +372,16 @@ namespace RO.Pages
             {
                 await FunctionAnimation.ShowLoader(this);
                 bool load = false;
-                if (P_Ilce is null)
+                if (P_Ilce is null || P_Ilce.ReferansNo != txtIl.Value.IntX())
                 {
                     load = true;
-                    P_Ilce = new PAGEADRES(AdresT.Il, txtIl.Value.IntX(), "İLÇE LİSTESİ(" + txtIl.Text + ")");
+                    P_Ilce = new PAGEADRES(AdresT.Ilce, txtIl.Value.IntX(), "İLÇE LİSTESİ(" + txtIl.Text + ")");
                     P_Ilce.Select += async (s, ilce) =>
                     {
                         txtIlce.Text = ilce.aciklama;
                         txtIlce.Value = ilce.arefno;
                         await FunctionAnimation.ClosePage(this, P_Ilce);
                     };
-                }
-                // The district picker remembers the province it was built for. When the selected
-                // province differs, its old rows are cleared so districts of another province are
-                // not offered.
-                if (P_Ilce.ReferansNo != txtIl.Value.IntX())
-                {
-                    P_Ilce.Data.Clear();
                 }
                 await FunctionAnimation.OpenPage(this, P_Ilce, false);
                 if (load)
@@ -399,7 +393,7 @@ namespace RO.Pages
         }
 
         /// <summary>
-        /// This requires a chosen district and follows the same reuse and clear rule as the
+        /// This requires a chosen district and follows the same reuse and rebuild rule as the
         /// district picker, keyed on the district id.
         /// </summary>
         private async void Click_Semt(object sender, EventArgs e)
@@ -408,20 +402,16 @@ namespace RO.Pages
             {
                 await FunctionAnimation.ShowLoader(this);
                 bool load = false;
-                if (P_Semt is null)
+                if (P_Semt is null || P_Semt.ReferansNo != txtIlce.Value.IntX())
                 {
                     load = true;
-                    P_Semt = new PAGEADRES(AdresT.Ilce, txtIlce.Value.IntX(), "SEMT LİSTESİ(" + txtIlce.Text + ")");
+                    P_Semt = new PAGEADRES(AdresT.Semt, txtIlce.Value.IntX(), "SEMT LİSTESİ(" + txtIlce.Text + ")");
                     P_Semt.Select += async (s, semt) =>
                     {
                         txtSemt.Text = semt.aciklama;
                         txtSemt.Value = semt.arefno;
                         await FunctionAnimation.ClosePage(this, P_Semt);
                     };
-                }
-                if (P_Semt.ReferansNo != txtIlce.Value.IntX())
-                {
-                    P_Semt.Data.Clear();
                 }
                 await FunctionAnimation.OpenPage(this, P_Semt, false);
                 if (load)
@@ -433,7 +423,7 @@ namespace RO.Pages
         }
 
         /// <summary>
-        /// This requires a chosen semt and follows the same reuse and clear rule, keyed on the semt
+        /// This requires a chosen semt and follows the same reuse and rebuild rule, keyed on the semt
         /// id.
         /// </summary>
         private async void Click_Mahalle(object sender, EventArgs e)
@@ -442,20 +432,16 @@ namespace RO.Pages
             {
                 await FunctionAnimation.ShowLoader(this);
                 bool load = false;
-                if (P_Mahalle is null)
+                if (P_Mahalle is null || P_Mahalle.ReferansNo != txtSemt.Value.IntX())
                 {
                     load = true;
-                    P_Mahalle = new PAGEADRES(AdresT.Semt, txtSemt.Value.IntX(), "MAHALLE LİSTESİ(" + txtSemt.Text + ")");
+                    P_Mahalle = new PAGEADRES(AdresT.Mahalle, txtSemt.Value.IntX(), "MAHALLE LİSTESİ(" + txtSemt.Text + ")");
                     P_Mahalle.Select += async (s, mahalle) =>
                     {
                         txtMahalle.Text = mahalle.aciklama;
                         txtMahalle.Value = mahalle.arefno;
                         await FunctionAnimation.ClosePage(this, P_Mahalle);
                     };
-                }
-                if (P_Mahalle.ReferansNo != txtSemt.Value.IntX())
-                {
-                    P_Mahalle.Data.Clear();
                 }
                 await FunctionAnimation.OpenPage(this, P_Mahalle, false);
                 if (load)
