@@ -4,6 +4,7 @@ using VelvoRio.Models;
 using VelvoRio.Modelss;
 using VelvoRio.Renderer;
 using System;
+using System.Collections.Generic;
 using System.Xml.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -51,15 +52,18 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         Title = SBaslik;
 
         EventFill();
-        EventFill();
     }
+
+    /// <summary>The shared lookup pages this page has subscribed to, so each pick is handled once.</summary>
+    private readonly List<Page> Bagli = new List<Page>();
 
     private void EventFill()
     {
         // A lookup page that has not been created yet gets its handler when a click creates it and
-        // calls this method again.
-        if (P_ProjeKodu != null)
+        // calls this method again; one already subscribed is skipped.
+        if (P_ProjeKodu != null && !Bagli.Contains(P_ProjeKodu))
         {
+            Bagli.Add(P_ProjeKodu);
             P_ProjeKodu.Select += async (s, tanim) =>
             {
                 txtProjeKodu.Text = tanim.aciklama;
@@ -68,8 +72,9 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
             };
         }
 
-        if (P_BelgeTipi != null)
+        if (P_BelgeTipi != null && !Bagli.Contains(P_BelgeTipi))
         {
+            Bagli.Add(P_BelgeTipi);
             P_BelgeTipi.Select += async (s, tanim) =>
             {
                 txtBelgeTipi.Text = tanim.aciklama;
