@@ -19,6 +19,8 @@ commands (one a line):
   pull                       pull the list down to refresh it
   scroll                     scroll the list to its end
   wait [SECONDS]             let timers and toasts run (default 2)
+  login [USER PASS]          behind the licence check (the stand-in refuses it): the user from ManagerLogin.Get
+                             and a new MainPage, as App.OpenLoginPage does after it (default demo demo)
   quit";
 
 if (args.Length == 0 || args[0].StartsWith("-")) { Console.WriteLine(usage); return 1; }
@@ -77,6 +79,18 @@ while (true)
             case "back": Phone.Back(); break;
             case "pull": Phone.Pull(); break;
             case "scroll": Phone.Scroll(); break;
+            case "login":
+                {
+                    var up = (rest == "" ? "demo demo" : rest).Split(' ', 2);
+                    Phone.Run(async () =>
+                    {
+                        var manager = new RO.Provider.ManagerLogin(null, VelvoRio.VallavexAppL.AktifSube);
+                        RO.App.AktifKullanici = await manager.Get(up[0], up.Length > 1 ? up[1] : "");
+                        if (manager.IsSuccess) Xamarin.Forms.Application.Current.MainPage = new RO.MainPage();
+                        else Console.WriteLine("! " + manager.Message);
+                    });
+                    break;
+                }
             case "wait": Phone.Wait(TimeSpan.FromSeconds(rest == "" ? 2 : double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
             default: Console.WriteLine(usage); continue;
         }
