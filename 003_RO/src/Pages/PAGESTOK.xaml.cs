@@ -50,9 +50,9 @@ namespace RO.Pages
 
 		private void Yr_Select(object sender, m_tb_stok e)
 		{
-			// The picked item is tagged with this page's document type before it is reported to
-			// the caller.
-			e.Tipi = (int)Tipi;
+			// The picked item is tagged with its pricing code before it is reported to the caller:
+			// aid is priced as a sale (761), a donation as a purchase (771).
+			e.Tipi = (int)(Tipi == FisTip.TellaviaAYardim ? FisTip.PosSatis : FisTip.PosAlis);
 			Select(this.searchBar, e);
 		}
 
