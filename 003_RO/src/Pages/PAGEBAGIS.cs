@@ -152,6 +152,7 @@ namespace RO.Pages
                 {
                     // FirstOrDefault passes null when the record has no detail lines.
                     PAGENBAGISEDIT nbgs = new PAGENBAGISEDIT(rapor._bas, rapor._det.FirstOrDefault());
+                    nbgs.Completed += P_Completed;
                     await FunctionAnimation.OpenPage(this, nbgs, false);
                 }
                 else if (Tipi == FisTip.TellaviaABagis)
@@ -168,6 +169,7 @@ namespace RO.Pages
 
                     List<m_tb_stok> stokL = rapor._stokL;
                     PAGEABAGISEDIT nbgs = new PAGEABAGISEDIT(rapor._bas, stokL, "YENİ AYNİ BAĞIŞ");
+                    nbgs.Completed += P_Completed;
                     await FunctionAnimation.OpenPage(this, nbgs, false);
                 }
 
