@@ -120,12 +120,17 @@ namespace RO.Pages
         }
 
         /// <summary>
-        /// Every call attaches a handler to each picker page that is non-null at that moment. The
+        /// Pickers this page has already attached its handler to.
+        /// </summary>
+        readonly HashSet<Page> Bagli = new HashSet<Page>();
+
+        /// <summary>
+        /// Attaches a handler once to each picker page that is non-null at that moment. The
         /// pages live on MainPage, so they and their handlers outlive this page instance.
         /// </summary>
         private void EventFill()
         {
-            if (P_StokListe != null)
+            if (P_StokListe != null && Bagli.Add(P_StokListe))
             {
                 P_StokListe.Select += (s, stok) =>
                 {
@@ -142,7 +147,7 @@ namespace RO.Pages
                     }
                 };
             }
-            if (P_ProjeKodu != null)
+            if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
             {
                 P_ProjeKodu.Select += async (s, tanim) =>
                 {
@@ -151,7 +156,7 @@ namespace RO.Pages
                     await FunctionAnimation.ClosePage(P_ProjeKodu);
                 };
             }
-            if (P_BagisciListe != null)
+            if (P_BagisciListe != null && Bagli.Add(P_BagisciListe))
             {
                 P_BagisciListe.Select += async (s, cari) =>
                 {

@@ -29,6 +29,7 @@ namespace RO.Pages
         private m_tb_cari Bagisci { get; set; }
         private m_te_fis_detay Baslik { get; set; }
         public event EventHandler Completed = (b, e) => { };
+        private readonly System.Collections.Generic.HashSet<Page> Bagli = new System.Collections.Generic.HashSet<Page>();
 
 
 
@@ -43,10 +44,9 @@ namespace RO.Pages
 
         private void EventFill()
         {
-            // Only pages that already exist get a handler here; a picker created later by a click
-            // handler calls EventFill again, which also adds a second handler to any picker that
-            // was already set up.
-            if (P_ProjeKodu != null)
+            // Only pages that already exist get a handler here, each once; a picker created later
+            // by a click handler calls EventFill again for its own handler.
+            if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
             {
                 P_ProjeKodu.Select += async (s, tanim) =>
                 {
@@ -55,7 +55,7 @@ namespace RO.Pages
                     await FunctionAnimation.ClosePage(P_ProjeKodu, false, 250);
                 };
             }
-            if (P_BelgeTipi != null)
+            if (P_BelgeTipi != null && Bagli.Add(P_BelgeTipi))
             {
                 P_BelgeTipi.Select += async (s, tanim) =>
                 {
@@ -64,7 +64,7 @@ namespace RO.Pages
                     await FunctionAnimation.ClosePage(P_BelgeTipi, false, 250);
                 };
             }
-            if (P_BagisciListe != null)
+            if (P_BagisciListe != null && Bagli.Add(P_BagisciListe))
             {
                 P_BagisciListe.Select += async (s, cari) =>
                 {
