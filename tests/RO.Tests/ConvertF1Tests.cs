@@ -59,7 +59,7 @@ namespace RO.Tests
             return satir;
         }
 
-        static MdlAktarimRapor Rapor(int ikinciStokno)
+        internal static MdlAktarimRapor Rapor(int ikinciStokno)
         {
             var tarih = new DateTime(2026, 12, 1, 10, 30, 0);
             return new MdlAktarimRapor
