@@ -150,7 +150,9 @@ foreach (var kok in new[] { "/ws_api/tellavia", "/demo_api/tellavia" })
 app.MapPost("/vallavex_lapi/mobil/lisans-control", () => Cevap(true, false, true, "-1", null));
 app.MapGet("/vallavex_lapi/mobil/online-kurulum", (HttpRequest q) => Kilitli(() =>
 {
-    var firma = T("firmalar").FirstOrDefault(x => Q(q, "firma_kodu") != "" && Low(S(x, "FirmaKodu")) == Low(Q(q, "firma_kodu")));
+    var firma = T("firmalar").FirstOrDefault(x => Q(q, "firma_kodu") != "" && Low(S(x, "FirmaKodu")) == Low(Q(q, "firma_kodu")))?.DeepClone();
+    // The firm's service is this stand-in, on whatever port it listens.
+    if (firma != null) firma["Port"] = q.HttpContext.Connection.LocalPort.ToString();
     return firma == null ? Cevap(true, false, true, "Firma Kodu Bulunamadı.", null) : Ok(firma);
 }));
 
