@@ -152,6 +152,19 @@ namespace PhoneHost
             });
         }
 
+        /// <summary>
+        /// Behind the licence check (the stand-in refuses every licence): raises the login page's Login with
+        /// the typed user and password, as the page does once the check has passed. The check stays in force.
+        /// </summary>
+        public static void Login() => Run(() =>
+        {
+            var page = TopPage as VelvoRio.Pages.Login.LoginPage ?? throw new InvalidOperationException("The login page is not on the screen.");
+            var inner = (object)page.pO ?? (object)page.pB ?? (object)page.pK ?? page.pY;
+            string Text(string name) => (string)inner.GetType().GetProperty(name).GetValue(inner);
+            Show("behind the licence check: Login(" + Text("KullaniciAdi") + ")");
+            page.GetType().GetMethod("P_Login", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { inner, new VallavexLoginArgs(Text("KullaniciAdi"), Text("Sifre")) });
+        });
+
         // ---- the main loop ----
 
         public static void BeginInvoke(Action action) => queue.Add(action);

@@ -19,6 +19,7 @@ commands (one a line):
   pull                       pull the list down to refresh it
   scroll                     scroll the list to its end
   wait [SECONDS]             let timers and toasts run (default 2)
+  login                      behind the licence check: the login page's Login with the typed user and password
   quit";
 
 if (args.Length == 0 || args[0].StartsWith("-")) { Console.WriteLine(usage); return 1; }
@@ -75,6 +76,7 @@ while (true)
             case "done": { var (row, key) = Row(rest); Phone.Done(key == "" ? null : key, row); break; }
             case "pick": if (!Phone.Pick(rest)) Console.WriteLine("~ nothing offers \"" + rest + "\" now: kept for the next dialog"); break;
             case "back": Phone.Back(); break;
+            case "login": Phone.Login(); break;
             case "pull": Phone.Pull(); break;
             case "scroll": Phone.Scroll(); break;
             case "wait": Phone.Wait(TimeSpan.FromSeconds(rest == "" ? 2 : double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
