@@ -67,6 +67,77 @@ namespace RO.Tests
             Assert.Equal("demo", giris.Sifre);
         }
 
+        static ClsSube KayitliSube(string klasor)
+        {
+            using var db = new SQLiteConnection(klasor + "tellavia-ayar.vallavex");
+            return db.Table<ClsSube>().Single();
+        }
+
+        [Fact]
+        public void StandartKurulum_Sayfa2Ve3KaydedilirLoginPageAcilir()
+        {
+            var klasor = Path.Combine(kok, "tellavia") + "/";
+            Phone.StartApp(klasor);
+            Bekle(() => Phone.TopPage is KurulumPage_1);
+
+            Phone.Tap("STANDART KURULUM");
+            Bekle(() => Phone.TopPage is KurulumPage_2);
+            Phone.Type("txtFirmaAdi", "Deneme Derneği");
+            Phone.Type("txtFirmaKodu", "deneme");
+            Phone.Tap("Kaydet ve Devam Et");
+            Bekle(() => Phone.TopPage is KurulumPage_3);
+            Phone.Type("txtIPAdresi", "localhost");
+            Phone.Type("txtPort", "5081");
+            Phone.Type("txtPosNo", "2");
+            Phone.Tap("Kurulumu Tamamla");
+            Bekle(() => Phone.TopPage is LoginPage);
+
+            var sube = KayitliSube(klasor);
+            Assert.Equal(("Deneme Derneği", "deneme", "localhost", "5081", "2"), (sube.FirmaAdi, sube.FirmaKodu, sube.IP, sube.Port, sube.PosNo));
+            Assert.Equal(File.ReadAllText(klasor + "tellavia.lisans"), sube.KurulumNumarasi);
+        }
+
+        [Fact]
+        public void OnlineKurulum_BilinmeyenKodUyarirOrnekKoduLoginPageAcar()
+        {
+            Sunucu.Baslat();
+            var klasor = Path.Combine(kok, "tellavia") + "/";
+            Phone.StartApp(klasor);
+            Bekle(() => Phone.TopPage is KurulumPage_1);
+
+            Phone.Tap("ONLİNE KURULUM");
+            Bekle(() => Phone.TopPage is KurulumOnline);
+            Phone.Type("txtPosNo", "1");
+            Phone.Type("txtFirmaKodu", "yok");
+            Phone.Tap("Kurulumu Tamamla");
+            Bekle(() => Phone.Toasts.Contains("Firma Kodu Bulunamadı."));
+            Assert.IsType<KurulumOnline>(Phone.TopPage);
+
+            Phone.Type("txtFirmaKodu", "ornek");
+            Phone.Tap("Kurulumu Tamamla");
+            Bekle(() => Phone.TopPage is LoginPage);
+            var sube = KayitliSube(klasor);
+            Assert.Equal(("Örnek Yardım Derneği", "ornek", "localhost", new Uri(Phone.Server).Port.ToString(), "1"), (sube.FirmaAdi, sube.FirmaKodu, sube.IP, sube.Port, sube.PosNo));
+        }
+
+        [Fact]
+        public void KurulumKontrol_KurulumYokVarVeYazmaIzniYok()
+        {
+            Phone.StartApp(Path.Combine(kok, "tellavia"));
+            Bekle(() => Phone.TopPage is KurulumPage_1);
+            Assert.Equal(KURULUMSTATE.KURULUMYOK, VallavexAppL.KurulumKontrol());
+
+            Assert.Equal("", VallavexAppL.KurulumKayit(new ClsSube { FirmaKodu = "deneme", IP = "localhost", Port = "80", PosNo = "1" }));
+            VallavexAppL.AktifSube = null;
+            Assert.Equal(KURULUMSTATE.KURULUMVAR, VallavexAppL.KurulumKontrol());
+            Assert.Equal("deneme", VallavexAppL.AktifSube.FirmaKodu);
+
+            var engel = Path.Combine(kok, "engel");
+            File.WriteAllText(engel, "");
+            VallavexAppL.ApplicationFolder = Path.Combine(engel, "tellavia") + "/";
+            Assert.Equal(KURULUMSTATE.DOSYAYAZMAIZNIYOK, VallavexAppL.KurulumKontrol());
+        }
+
         [Fact]
         public void YazilamayanKlasor_PageErrVerirIzinGelinceKurulumaGecer()
         {
