@@ -1,7 +1,7 @@
 // The phone's screen as text, and the user's fingers: what the top page shows (visible labels, entries,
 // buttons, tappable views, the rows of its CollectionViews with their item templates realised as a
-// renderer would), the loading overlay and the open dialogs; and tap, type, done, back, pull, scroll on
-// an element found by x:Name or by the text it shows (a row's element by row number).
+// renderer would, a chart as its kind and entries), the loading overlay and the open dialogs; and tap, type,
+// done, back, pull, scroll on an element found by x:Name or by the text it shows (a row's element by row number).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,6 +146,8 @@ namespace PhoneHost
                     var key = s.Name ?? s.Owner ?? placeholder ?? i.GetType().Name;
                     return key + ": " + (string.IsNullOrEmpty(text) ? "" : "\"" + (i is Entry { IsPassword: true } ? new string('*', text.Length) : text) + "\"")
                         + (string.IsNullOrEmpty(placeholder) || placeholder == key ? "" : "  (" + placeholder + ")") + (i.IsReadOnly ? "  (read-only)" : "");
+                case Microcharts.Forms.ChartView { Chart: not null } c:
+                    return c.Chart.GetType().Name + ": " + string.Join(" | ", c.Chart.Entries.Select(x => x.Label + " " + x.ValueLabel)) + name;
                 case Label or Image or ImageButton:
                     var t = TextOf(e);
                     if (string.IsNullOrWhiteSpace(t) || e is Image && !s.Tappable) return null;
