@@ -153,16 +153,16 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// Behind the licence check, which the server stand-in always refuses: the user from ManagerLogin.Get
-        /// on the saved setup and a new MainPage, as App.OpenLoginPage does after a login.
+        /// Behind the licence check (the stand-in refuses every licence): raises the login page's Login with
+        /// the typed user and password, as the page does once the check has passed. The check stays in force.
         /// </summary>
-        public static void Login(string kodu, string sifre) => Run(async () =>
+        public static void Login() => Run(() =>
         {
-            var manager = new RO.Provider.ManagerLogin(null, VallavexAppL.AktifSube);
-            var kullanici = await manager.Get(kodu, sifre);
-            if (!manager.IsSuccess) throw new InvalidOperationException(manager.Message);
-            RO.App.AktifKullanici = kullanici;
-            Application.Current.MainPage = new RO.MainPage();
+            var page = TopPage as VelvoRio.Pages.Login.LoginPage ?? throw new InvalidOperationException("The login page is not on the screen.");
+            var inner = (object)page.pO ?? (object)page.pB ?? (object)page.pK ?? page.pY;
+            string Text(string name) => (string)inner.GetType().GetProperty(name).GetValue(inner);
+            Show("behind the licence check: Login(" + Text("KullaniciAdi") + ")");
+            page.GetType().GetMethod("P_Login", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { inner, new VallavexLoginArgs(Text("KullaniciAdi"), Text("Sifre")) });
         });
 
         // ---- the main loop ----

@@ -153,6 +153,7 @@ namespace RO.Pages
                 {
                     // FirstOrDefault passes null when the record has no detail lines.
                     PAGENBAGISEDIT nbgs = new PAGENBAGISEDIT(rapor._bas, rapor._det.FirstOrDefault());
+                    nbgs.Completed += P_Completed;
                     await FunctionAnimation.OpenPage(this, nbgs, false);
                 }
                 else if (Tipi == FisTip.TellaviaABagis)
@@ -169,6 +170,7 @@ namespace RO.Pages
 
                     List<m_tb_stok> stokL = rapor._stokL;
                     PAGEABAGISEDIT nbgs = new PAGEABAGISEDIT(rapor._bas, stokL, "YENİ AYNİ BAĞIŞ");
+                    nbgs.Completed += P_Completed;
                     await FunctionAnimation.OpenPage(this, nbgs, false);
                 }
 

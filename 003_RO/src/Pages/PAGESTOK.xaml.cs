@@ -50,9 +50,9 @@ namespace RO.Pages
 
 		private void Yr_Select(object sender, m_tb_stok e)
 		{
-			// The picked item gets the pricing code btutar, fiyatno and kdv read before it is
-			// reported to the caller: 771 (purchase) for a donation, 761 (sale) for aid.
-			e.Tipi = Tipi == FisTip.TellaviaABagis ? 771 : 761;
+			// The picked item is tagged with its pricing code before it is reported to the caller:
+			// aid is priced as a sale (761), a donation as a purchase (771).
+			e.Tipi = (int)(Tipi == FisTip.TellaviaAYardim ? FisTip.PosSatis : FisTip.PosAlis);
 			Select(this.searchBar, e);
 		}
 
