@@ -55,15 +55,14 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
     }
 
     /// <summary>The shared lookup pages this page has subscribed to, so each pick is handled once.</summary>
-    private readonly List<Page> Bagli = new List<Page>();
+    private readonly HashSet<Page> Bagli = new HashSet<Page>();
 
     private void EventFill()
     {
         // A lookup page that has not been created yet gets its handler when a click creates it and
         // calls this method again; one already subscribed is skipped.
-        if (P_ProjeKodu != null && !Bagli.Contains(P_ProjeKodu))
+        if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
         {
-            Bagli.Add(P_ProjeKodu);
             P_ProjeKodu.Select += async (s, tanim) =>
             {
                 txtProjeKodu.Text = tanim.aciklama;
@@ -72,9 +71,8 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
             };
         }
 
-        if (P_BelgeTipi != null && !Bagli.Contains(P_BelgeTipi))
+        if (P_BelgeTipi != null && Bagli.Add(P_BelgeTipi))
         {
-            Bagli.Add(P_BelgeTipi);
             P_BelgeTipi.Select += async (s, tanim) =>
             {
                 txtBelgeTipi.Text = tanim.aciklama;
