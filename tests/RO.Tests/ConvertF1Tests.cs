@@ -12,7 +12,7 @@ namespace RO.Tests
     public class ConvertF1Tests
     {
         [Fact]
-        public void IskontoHesapla_DiscountsInCascadeAndVatOnTheRest()
+        public void IskontoHesapla_IskontolarSiraylaKdvKalanaEklenir()
         {
             // Price with VAT (kdv_tip 0): 2 x 59 = 118 holds 100 before 18% VAT; 10% then 5% off
             // gives 10 and 4.5, VAT on the 85.5 left is 15.39.
@@ -32,7 +32,7 @@ namespace RO.Tests
         }
 
         [Fact]
-        public void IskontoHesapla_VatFreeAndZeroLines()
+        public void IskontoHesapla_KdvsizVeMiktarsizSatirlar()
         {
             var kdvsiz = new m_te_fis_detay { miktar = 3, bfiyat = 10, kdv_orn = 18 };
             kdvsiz.IskontoHesapla(2, false);
@@ -80,7 +80,7 @@ namespace RO.Tests
         }
 
         [Fact]
-        public void Fill_MakesTheDonorHeaderAndLineTables()
+        public void Fill_BagisciBaslikVeSatirTablolariniKurar()
         {
             var rapor = Rapor(2);
             rapor.Fill(FisTip.TellaviaABagis);
@@ -97,7 +97,7 @@ namespace RO.Tests
         }
 
         [Fact]
-        public void Fill_WithoutADonorOrAStockItemKeepsTheHeaderOnly()
+        public void Fill_BagisciVeStokYoksaYalnizBaslikKalir()
         {
             var rapor = Rapor(99);
             rapor._car = null;
