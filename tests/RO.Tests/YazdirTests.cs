@@ -55,8 +55,9 @@ namespace RO.Tests
 
             var dosya = klasor + Adres + ".txt";
             var sayfa = File.ReadAllLines(dosya);
-            Assert.Contains(sayfa, x => x.StartsWith("Pirinç 5 kg") && x.Split(' ', StringSplitOptions.RemoveEmptyEntries)[3] == "2");
-            Assert.Contains(sayfa, x => x.StartsWith("Ayçiçek Yağı 5 L") && x.Split(' ', StringSplitOptions.RemoveEmptyEntries)[4] == "3");
+            // Each line prints the amount the header sums (quantity x price), so the lines add up to TOPLAM.
+            Assert.Contains($"{"Pirinç 5 kg",-16}{2,6}{300.0,10:N2}", sayfa);
+            Assert.Contains($"{"Ayçiçek Yağı 5 L",-16}{3,6}{960.0,10:N2}", sayfa);
             Assert.Contains(sayfa, x => x.StartsWith("TOPLAM") && x.EndsWith(1260.0.ToString("N2")));
             Assert.Contains("BAĞIŞÇI:  Işık Gıda Ltd. Şti.", sayfa);
             Assert.Contains(aciklama, sayfa);
