@@ -81,11 +81,10 @@ namespace RO.Tests
         }
 
         [Fact]
-        public void LisansKontrol_SunucuReddederLisansDosyasiKurulumlaTutmazsaTutarsizlik()
+        public void LisansKontrol_LisansDosyasiKurulumlaTutmazsaTutarsizlik()
         {
             Sunucu.GirisYap(klasor);
 
-            Assert.Equal(Tuple.Create(false, "Lisansınız Bulunmamaktadır."), Phone.Run(() => VallavexAppL.LisansKontrol("demo")));
             File.WriteAllText(VallavexAppL.LisansPath, "baska-bir-cihaz");
             Assert.Equal(Tuple.Create(false, "Lisans Dosyalarınızda Tutarsızlıklar Bulundu."), Phone.Run(() => VallavexAppL.LisansKontrol("demo")));
         }

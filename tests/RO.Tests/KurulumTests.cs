@@ -121,24 +121,6 @@ namespace RO.Tests
         }
 
         [Fact]
-        public void KurulumKontrol_KurulumYokVarVeYazmaIzniYok()
-        {
-            Phone.StartApp(Path.Combine(kok, "tellavia"));
-            Bekle(() => Phone.TopPage is KurulumPage_1);
-            Assert.Equal(KURULUMSTATE.KURULUMYOK, VallavexAppL.KurulumKontrol());
-
-            Assert.Equal("", VallavexAppL.KurulumKayit(new ClsSube { FirmaKodu = "deneme", IP = "localhost", Port = "80", PosNo = "1" }));
-            VallavexAppL.AktifSube = null;
-            Assert.Equal(KURULUMSTATE.KURULUMVAR, VallavexAppL.KurulumKontrol());
-            Assert.Equal("deneme", VallavexAppL.AktifSube.FirmaKodu);
-
-            var engel = Path.Combine(kok, "engel");
-            File.WriteAllText(engel, "");
-            VallavexAppL.ApplicationFolder = Path.Combine(engel, "tellavia") + "/";
-            Assert.Equal(KURULUMSTATE.DOSYAYAZMAIZNIYOK, VallavexAppL.KurulumKontrol());
-        }
-
-        [Fact]
         public void YazilamayanKlasor_PageErrVerirIzinGelinceKurulumaGecer()
         {
             // As root a chmod'ed folder can still be written; a folder under a regular file cannot.

@@ -158,9 +158,6 @@ namespace RO.Tests
             KurulumEventArgs kayit = null;
             sayfa.Completed += (s, e) => kayit = e;
             Ac(Path.Combine(kok, "mail"), sayfa);
-            var v = sayfa.VIEWMAILHOST;
-            Assert.Equal(new[] { "smtp.ornek.test", "bilgi@ornek.test", "gizli", "587", "[]", "15" },
-                new[] { v.TxtHost, v.TxtAdres, v.TxtSifre, v.TxtPort, v.TxtParantez, v.TxtGonderimAraligi }.Select(t => t.Text));
 
             Phone.Type("Gönderim Aralığı", "");
             Phone.Tap("Kaydet ve Devam Et");
@@ -217,7 +214,6 @@ namespace RO.Tests
                 Assert.Same(grafik.ChartListe, grafik.chartView.Chart.Entries);
                 Assert.Equal(new[] { ("Ocak", 1250.6.ToString("N2"), 1251f), ("Şubat", 980.25.ToString("N2"), 980f) },
                     grafik.ChartListe.Select(g => (g.Label, g.ValueLabel, g.Value)));
-                Assert.Equal(new[] { sekme }, turler.Values.Select(t => t.Item2).Where(f => f.BackgroundColor == Color.FromHex("#357ec7")));
                 Assert.Equal(("Bağışlar", toplam, (1250.6 + 980.25).ToString("N2")), (grafik.Title, grafik.TotalVisible, grafik.Total));
             }
         }

@@ -4,11 +4,8 @@ using System.IO;
 using System.Net.Http;
 using System.Threading;
 using PhoneHost;
-using RO.Provider;
-using VelvoRio;
 using VelvoRio.Pages.Kurulum;
 using VelvoRio.Pages.Login;
-using Xamarin.Forms;
 using Xunit;
 
 namespace RO.Tests
@@ -53,7 +50,8 @@ namespace RO.Tests
 
         /// <summary>
         /// A demo setup on a fresh folder, then, behind the licence check (the stand-in refuses every
-        /// licence), the user from ManagerLogin.Get and a new MainPage, as App.OpenLoginPage does after it.
+        /// licence), the user and password typed on the app's LoginPage and its Login raised as the host's
+        /// `login` does: App.OpenLoginPage's own handler opens MainPage.
         /// </summary>
         public static MainPage GirisYap(string klasor, string kodu = "demo", string sifre = "demo")
         {
@@ -62,15 +60,11 @@ namespace RO.Tests
             Assert.True(Phone.RunUntil(() => Phone.TopPage is KurulumPage_1), Phone.ScreenText());
             Phone.Tap("DEMO KURULUM");
             Assert.True(Phone.RunUntil(() => Phone.TopPage is LoginPage), Phone.ScreenText());
-            return Phone.Run(async () =>
-            {
-                var manager = new ManagerLogin(null, VallavexAppL.AktifSube);
-                App.AktifKullanici = await manager.Get(kodu, sifre);
-                Assert.True(manager.IsSuccess, manager.Message);
-                var sayfa = new MainPage();
-                Application.Current.MainPage = sayfa;
-                return sayfa;
-            });
+            Phone.Type("Kullanıcı Kodu", kodu);
+            Phone.Type("Şifre", sifre);
+            Phone.Login();
+            Assert.True(Phone.RunUntil(() => Phone.TopPage is MainPage), Phone.ScreenText());
+            return (MainPage)Phone.TopPage;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using PhoneHost;
 using RO.Pages;
 using RO.Provider;
@@ -231,9 +230,6 @@ namespace RO.Tests
             Assert.Equal(("İzmir", "Bornova"), (ikinci.Adres.il, ikinci.Adres.ilce));
         }
 
-        static int Dinleyen(PAGETANIM secici) =>
-            ((Delegate)typeof(PAGETANIM).GetField("Select", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(secici)).GetInvocationList().Length;
-
         [Fact]
         public void ProjeVeBelgeSecimi_HerSecimBirKezIslenir_Projeler20Sayfalanir()
         {
@@ -252,18 +248,19 @@ namespace RO.Tests
             Bekle(() => Phone.TopPage == form);
             Sec("Click_BelgeTip", "Teslim Tutanağı");
 
-            // Each picker has its own empty handler and this form's one; the document type leaves the project name.
-            Assert.Equal((2, 2), (Dinleyen(MainPage.PPK), Dinleyen(MainPage.PBT)));
+            // The document type leaves the project name.
             Assert.Equal(("25", "Spor Malzemesi Projesi", (short?)2), (form.Data.seri_kodu, form.Data.fis_not, form.Data.belge_tip));
 
-            // A second form, opened while the pickers exist, subscribes to each once.
+            // A second form, opened while the pickers exist, gets its own picks.
             Phone.Back();
             Bekle(() => Phone.TopPage is PAGETCKIMLIKKONTROL);
             Dokun("Geri Dön");
             Bekle(() => Phone.TopPage is PAGEBAGIS);
-            var (proje, belge) = (Dinleyen(MainPage.PPK), Dinleyen(MainPage.PBT));
-            FormAc<PAGEYARDIMEDIT>(null, YeniTc());
-            Assert.Equal((proje + 1, belge + 1), (Dinleyen(MainPage.PPK), Dinleyen(MainPage.PBT)));
+            var ikinci = FormAc<PAGEYARDIMEDIT>(null, YeniTc());
+            Dokun("YARDIM");
+            Sec("Click_Proje", "PRJ02");
+            Sec("Click_BelgeTip", "Teslim Tutanağı");
+            Assert.Equal(("2", "Kışlık Giyim Projesi", (short?)2), (ikinci.Data.seri_kodu, ikinci.Data.fis_not, ikinci.Data.belge_tip));
         }
     }
 }
