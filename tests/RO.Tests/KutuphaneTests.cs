@@ -198,14 +198,13 @@ namespace RO.Tests
             var rapor = new List<ClsRapor> { new() { Title = "Ocak", Total = 1250.6 }, new() { Title = "Şubat", Total = 980.25 } };
             var grafik = new VIEWCHART();
             Phone.StartApp(Path.Combine(kok, "grafik"), _ => new VallavexAppL { MainPage = new ContentPage { Content = grafik } });
-            var turler = new Dictionary<ChartTip, (Type, Frame)>
+            var turler = new Dictionary<ChartTip, Type>
             {
-                [ChartTip.Pie] = (typeof(PieChart), grafik.ChartPie), [ChartTip.Line] = (typeof(LineChart), grafik.ChartLine),
-                [ChartTip.Bar] = (typeof(BarChart), grafik.ChartBar), [ChartTip.Donut] = (typeof(DonutChart), grafik.ChartDonut),
-                [ChartTip.Point] = (typeof(PointChart), grafik.ChartPoint), [ChartTip.Radar] = (typeof(RadarChart), grafik.ChartRadar),
-                [ChartTip.Radial] = (typeof(RadialGaugeChart), grafik.ChartRadial)
+                [ChartTip.Pie] = typeof(PieChart), [ChartTip.Line] = typeof(LineChart), [ChartTip.Bar] = typeof(BarChart),
+                [ChartTip.Donut] = typeof(DonutChart), [ChartTip.Point] = typeof(PointChart), [ChartTip.Radar] = typeof(RadarChart),
+                [ChartTip.Radial] = typeof(RadialGaugeChart)
             };
-            foreach (var (tip, (tur, sekme)) in turler)
+            foreach (var (tip, tur) in turler)
             {
                 var toplam = tip == ChartTip.Bar;
                 Phone.Run(() => Application.Current.MainPage.CreateChart(grafik, "Bağışlar", rapor, toplam, tip));
