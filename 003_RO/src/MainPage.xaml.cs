@@ -197,9 +197,9 @@ namespace RO
             List<MdlYazici> Yaziciliste = await DependencyService.Get<IPrintService>().GetList();
             Yazicilar = Yaziciliste;
 
-            // If the scan finds no printers, First() throws; a first entry whose Address equals
-            // its Name is taken as "no printer list", so the sheet is never shown.
-            if (Yaziciliste.First().Address == Yaziciliste.First().Name)
+            // An empty scan, or a first entry whose Address equals its Name, is taken as "no
+            // printer list", so the sheet is never shown.
+            if (Yaziciliste.Count == 0 || Yaziciliste.First().Address == Yaziciliste.First().Name)
             {
                 FunctionAnimation.WarningToast(this, "Yazıcı Listesi Bulunamadı.", 2);
                 await FunctionAnimation.HideLoader(this);

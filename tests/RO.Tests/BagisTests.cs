@@ -99,9 +99,11 @@ namespace RO.Tests
             Assert.Equal(1260, kayit.net_tutar);
             Assert.Equal("Işık Gıda Ltd. Şti.", kayit.cari_unvani);
 
-            // A tap on the row opens the saved record with its lines; 4 of the rice instead of 2.
+            // A tap on the row opens the saved record with its lines and their total; 4 of the rice
+            // instead of 2.
             Phone.Tap("Işık Gıda Ltd. Şti.", satir);
             Bekle(() => Phone.TopPage is PAGEABAGISEDIT f && f.Data.Count == 2);
+            Assert.Equal(1260.0.ToString("N2"), ((Xamarin.Forms.Span)Phone.TopPage.FindByName("spanTutar")).Text);
             Phone.Tap("LİSTE");
             Phone.Type("Miktar", "4", 1);
             Phone.Done();
@@ -185,6 +187,15 @@ namespace RO.Tests
             Kaydet("Belge Tipi Seçiniz!");
             Sec("Click_BelgeTip", "TSL");
             Kaydet("Geçerli Bir Tutar Girişi Yapınız!");
+
+            // A form closed with back no longer hears the shared pickers: the next form's pick is its own.
+            var ilk = (PAGENBAGISEDIT)Phone.TopPage;
+            Phone.Back();
+            Bekle(() => Phone.TopPage is PAGEBAGIS);
+            Phone.Tap("Click_Plus");
+            Bekle(() => Phone.TopPage is PAGENBAGISEDIT f && f != ilk);
+            Sec("Click_Proje", "PRJ01");
+            Assert.Equal(("2", "1"), (ilk.Data.seri_kodu, ((PAGENBAGISEDIT)Phone.TopPage).Data.seri_kodu));
         }
 
         [Fact]
@@ -206,6 +217,16 @@ namespace RO.Tests
 
             Assert.Single(form.Data);
             Assert.Equal(154, form.Data[0].btutar);
+
+            // Closed with back, the form no longer hears the shared stock picker; the next form does.
+            Phone.Back();
+            Bekle(() => Phone.TopPage is PAGEBAGIS);
+            Phone.Tap("Click_Plus");
+            Bekle(() => Phone.TopPage is PAGEABAGISEDIT f && f != form);
+            var ikinci = (PAGEABAGISEDIT)Phone.TopPage;
+            StokEkle((1, 1));
+            Assert.Single(form.Data);
+            Assert.Single(ikinci.Data);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using PhoneHost;
 using RO.Pages;
 using RO.Provider;
@@ -74,6 +75,10 @@ namespace RO.Tests
                 Phone.Scroll();
             var bagisci = liste.Data.Single(c => c.cari_unvani == unvan);
             Assert.Equal((unvan, 1, "USD", "05329998877"), (bagisci.cari_unvani, (int)bagisci.dovizno, bagisci.doviz_adi, bagisci.telefon_cep));
+
+            // Each new donor gets a web password of its own.
+            var cari = Phone.Run(() => Task.FromResult(new ManagerCari(App.AktifKullanici, VallavexAppL.AktifSube)));
+            Assert.NotEqual(cari.GetBosBagisci().web_sifre, cari.GetBosBagisci().web_sifre);
         }
 
         [Fact]

@@ -261,6 +261,8 @@ namespace RO.Tests
             Sec("Click_Proje", "PRJ02");
             Sec("Click_BelgeTip", "Teslim Tutanağı");
             Assert.Equal(("2", "Kışlık Giyim Projesi", (short?)2), (ikinci.Data.seri_kodu, ikinci.Data.fis_not, ikinci.Data.belge_tip));
+            // The first form, closed with back, heard none of them.
+            Assert.Equal(("25", "Spor Malzemesi Projesi"), (form.Data.seri_kodu, form.Data.fis_not));
         }
     }
 }

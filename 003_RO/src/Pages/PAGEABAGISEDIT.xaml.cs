@@ -86,9 +86,11 @@ namespace RO.Pages
                 template.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding(".", BindingMode.Default, null, null, null, null));
             }
             colView.ItemTemplate = template;
-            // Attached after the initial fill, so the badge is set once by hand on the next line.
+            // Attached after the initial fill, so the badge and the total are set once by hand on
+            // the next lines.
             this.Data.CollectionChanged += Data_CollectionChanged;
             countData.Text = this.Data.Count.ToString();
+            spanTutar.Text = ConvertF1.DblX(this.Data.Sum(x => x.btutar)).ToString("N2");
         }
 
         private void Yr_TrashClick(object sender, m_tb_stok stok)
@@ -125,14 +127,21 @@ namespace RO.Pages
         readonly HashSet<Page> Bagli = new HashSet<Page>();
 
         /// <summary>
+        /// Takes this page's handlers off the shared pickers again.
+        /// </summary>
+        Action Birak = delegate { };
+
+        /// <summary>
         /// Attaches a handler once to each picker page that is non-null at that moment. The
-        /// pages live on MainPage, so they and their handlers outlive this page instance.
+        /// pages live on MainPage and outlive this page instance, so OnDisappearing takes the
+        /// handlers off once this page is closed.
         /// </summary>
         private void EventFill()
         {
             if (P_StokListe != null && Bagli.Add(P_StokListe))
             {
-                P_StokListe.Select += (s, stok) =>
+                PAGESTOK secici = P_StokListe;
+                EventHandler<m_tb_stok> isleyici = (s, stok) =>
                 {
                     // Only a positive quantity is added. Zero or negative leaves Data unchanged
                     // and shows a warning.
@@ -146,19 +155,25 @@ namespace RO.Pages
                         FunctionAnimation.WarningToastV1(s as VisualElement, "Miktar Giriniz!", 2);
                     }
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
             if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
             {
-                P_ProjeKodu.Select += async (s, tanim) =>
+                PAGETANIM secici = P_ProjeKodu;
+                EventHandler<tb_tanim> isleyici = async (s, tanim) =>
                 {
                     txtProjeKodu.Text = tanim.aciklama;
                     txtProjeKodu.Value = tanim.refno;
                     await FunctionAnimation.ClosePage(P_ProjeKodu);
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
             if (P_BagisciListe != null && Bagli.Add(P_BagisciListe))
             {
-                P_BagisciListe.Select += async (s, cari) =>
+                PAGEBAGISCI secici = P_BagisciListe;
+                EventHandler<m_tb_cari> isleyici = async (s, cari) =>
                 {
                     // The donor id goes into txtBagisci.Value, which is two-way bound to
                     // Baslik.carino. That is the field Click_Kaydet checks.
@@ -167,7 +182,20 @@ namespace RO.Pages
                     txtBagisci.Value = cari.carino;
                     await FunctionAnimation.ClosePage(P_BagisciListe);
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
+        }
+
+        /// <summary>
+        /// A picker opened over this page leaves it on the modal stack; once it is off the stack
+        /// (saved or closed with back), the shared pickers let go of its handlers.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            if (!Application.Current.MainPage.Navigation.ModalStack.Contains(this))
+                Birak();
         }
 
         private void TabHost_SelectedTabIndexChanged(object sender, SelectedPositionChangedEventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using VelvoRio;
 using VelvoRio.Models;
 using VelvoRio.Modelss;
@@ -21,7 +22,7 @@ namespace RO.Pages
         /// <summary>
         /// The picker pages are held in static slots on MainPage, so one instance is shared by
         /// every edit page opened after it; each new edit page adds its own Select handler to that
-        /// shared instance.
+        /// shared instance and takes it off again when it closes.
         /// </summary>
         private PAGETANIM P_ProjeKodu { get { return MainPage.PPK; } set { MainPage.PPK = value; } }
         private PAGETANIM P_BelgeTipi { get { return MainPage.PBT; } set { MainPage.PBT = value; } }
@@ -30,6 +31,7 @@ namespace RO.Pages
         private m_te_fis_detay Baslik { get; set; }
         public event EventHandler Completed = (b, e) => { };
         private readonly System.Collections.Generic.HashSet<Page> Bagli = new System.Collections.Generic.HashSet<Page>();
+        private Action Birak = delegate { };
 
 
 
@@ -48,32 +50,52 @@ namespace RO.Pages
             // by a click handler calls EventFill again for its own handler.
             if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
             {
-                P_ProjeKodu.Select += async (s, tanim) =>
+                PAGETANIM secici = P_ProjeKodu;
+                EventHandler<tb_tanim> isleyici = async (s, tanim) =>
                 {
                     txtProjeKodu.Text = tanim.aciklama;
                     txtProjeKodu.Value = tanim.refno;
                     await FunctionAnimation.ClosePage(P_ProjeKodu, false, 250);
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
             if (P_BelgeTipi != null && Bagli.Add(P_BelgeTipi))
             {
-                P_BelgeTipi.Select += async (s, tanim) =>
+                PAGETANIM secici = P_BelgeTipi;
+                EventHandler<tb_tanim> isleyici = async (s, tanim) =>
                 {
                     txtBelgeTipi.Text = tanim.aciklama;
                     txtBelgeTipi.Value = tanim.refno;
                     await FunctionAnimation.ClosePage(P_BelgeTipi, false, 250);
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
             if (P_BagisciListe != null && Bagli.Add(P_BagisciListe))
             {
-                P_BagisciListe.Select += async (s, cari) =>
+                PAGEBAGISCI secici = P_BagisciListe;
+                EventHandler<m_tb_cari> isleyici = async (s, cari) =>
                 {
                     Bagisci = cari;
                     txtBagisci.Text = cari.cari_unvani;
                     txtBagisci.Value = cari.carino;
                     await FunctionAnimation.ClosePage(P_BagisciListe, false, 250);
                 };
+                secici.Select += isleyici;
+                Birak += () => secici.Select -= isleyici;
             }
+        }
+
+        /// <summary>
+        /// A picker opened over this page leaves it on the modal stack; once it is off the stack
+        /// (saved or closed with back), the shared pickers let go of its handlers.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            if (!Application.Current.MainPage.Navigation.ModalStack.Contains(this))
+                Birak();
         }
 
         private async void Click_Proje(object sender, EventArgs e)

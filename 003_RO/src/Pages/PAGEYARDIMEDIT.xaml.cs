@@ -3,8 +3,10 @@ using VelvoRio;
 using VelvoRio.Models;
 using VelvoRio.Modelss;
 using VelvoRio.Renderer;
+using RO.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -56,6 +58,8 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
 
     /// <summary>The shared lookup pages this page has subscribed to, so each pick is handled once.</summary>
     private readonly HashSet<Page> Bagli = new HashSet<Page>();
+    /// <summary>Takes this page's handlers off the shared lookup pages again.</summary>
+    private Action Birak = delegate { };
 
     private void EventFill()
     {
@@ -63,23 +67,40 @@ public partial class PAGEYARDIMEDIT : TellaviaContentPage
         // calls this method again; one already subscribed is skipped.
         if (P_ProjeKodu != null && Bagli.Add(P_ProjeKodu))
         {
-            P_ProjeKodu.Select += async (s, tanim) =>
+            PAGETANIM secici = P_ProjeKodu;
+            EventHandler<tb_tanim> isleyici = async (s, tanim) =>
             {
                 txtProjeKodu.Text = tanim.aciklama;
                 txtProjeKodu.Value = tanim.refno;
                 await FunctionAnimation.ClosePage(P_ProjeKodu);
             };
+            secici.Select += isleyici;
+            Birak += () => secici.Select -= isleyici;
         }
 
         if (P_BelgeTipi != null && Bagli.Add(P_BelgeTipi))
         {
-            P_BelgeTipi.Select += async (s, tanim) =>
+            PAGETANIM secici = P_BelgeTipi;
+            EventHandler<tb_tanim> isleyici = async (s, tanim) =>
             {
                 txtBelgeTipi.Text = tanim.aciklama;
                 txtBelgeTipi.Value = tanim.refno;
                 await FunctionAnimation.ClosePage(P_BelgeTipi);
             };
+            secici.Select += isleyici;
+            Birak += () => secici.Select -= isleyici;
         }
+    }
+
+    /// <summary>
+    /// A lookup page opened over this page leaves it on the modal stack; once it is off the stack
+    /// (saved or closed with back), the shared lookup pages let go of its handlers.
+    /// </summary>
+    protected override void OnDisappearing()
+    {
+        base.OnDisappearing();
+        if (!Application.Current.MainPage.Navigation.ModalStack.Contains(this))
+            Birak();
     }
 
     private async void Click_Proje(object sender, EventArgs e)

@@ -94,7 +94,8 @@ namespace RO.Provider
             yeni.e_irsaliye = 0;
             yeni.e_arsiv = 0;
             yeni.e_kurum = 0;
-            yeni.web_sifre = "123456";
+            // Each donor gets its own random web password, never one shared by every record.
+            yeni.web_sifre = Guid.NewGuid().ToString("N").Substring(0, 6);
             yeni.parcali_d = 0;
             yeni.rut_gunu = 0;
             yeni.acik_hesap = 0;

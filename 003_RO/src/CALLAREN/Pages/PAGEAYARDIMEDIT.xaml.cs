@@ -122,10 +122,12 @@ namespace RO.Pages
                 iDataTemplate.SetBinding(VIEWSTOKEDIT.StokProperty, new Binding("."));
             }
             colView.ItemTemplate = iDataTemplate;
-            // The handler is attached after the initial fill, so the badge is set by hand just
-            // below. Later adds, removes and replacements update it through the handler.
+            // The handler is attached after the initial fill, so the badge and the total are set
+            // by hand just below. Later adds, removes and replacements update them through the
+            // handler.
             this.Data.CollectionChanged += Data_CollectionChanged;
             countData.Text = this.Data.Count.ToString();
+            spanTutar.Text = this.Data.Sum(x => x.btutar).DblX().ToString("N2");
         }
 
         private void Yr_TrashClick(object sender, m_tb_stok stok)
@@ -155,13 +157,16 @@ namespace RO.Pages
             spanTutar.Text = Data.Sum(x => x.btutar).DblX().ToString("N2");
         }
 
+        /// <summary>The stock picker this page has subscribed to, so each pick is handled once.</summary>
+        private readonly HashSet<Page> Bagli = new HashSet<Page>();
+
         /// <summary>
-        /// Subscribes to the stock picker's Select event. It does nothing while the picker does not
-        /// exist, so it takes effect only when called after the picker is created.
+        /// Subscribes to the stock picker's Select event, once. It does nothing while the picker
+        /// does not exist, so it takes effect only when called after the picker is created.
         /// </summary>
         private void EventFill()
         {
-            if (P_StokListe is not null)
+            if (P_StokListe is not null && Bagli.Add(P_StokListe))
             {
                 P_StokListe.Select += (s, stok) =>
                 {
