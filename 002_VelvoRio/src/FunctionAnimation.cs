@@ -170,12 +170,12 @@ namespace VelvoRio
             // slightly from the sum of the drawn values.
             vChart.Total = RaporListe.Sum(c => c.Total).ToString("N2");
 
-            // Up to 8 rows the chart is 400 high. Beyond that it grows 25 per row: 16 rows give 16
-            // / 8 * 200 = 400, 24 rows give 600.
+            // Up to 8 rows the chart is 400 high. Beyond that it grows 50 per row: 9 rows give 9 /
+            // 8 * 400 = 450, 16 rows give 800.
             if (RaporListe.Count > 8) 
             {
                 double p = RaporListe.Count.DblX() / 8;
-                vChart.chartView.HeightRequest = p * 200;
+                vChart.chartView.HeightRequest = p * 400;
             }
             else 
             {
@@ -371,7 +371,7 @@ namespace VelvoRio
                         "PosOdeme.frz", "PosSatis.frz", "PosSIade.frz", "PosTahsilat.frz"
                     };
 
-                    int tasarimno = 1;
+                    int tasarimno = 0;
                     int indirilentasarimler = 0;
 
                     // Each file has its own try, so a missing or failed template is skipped and
@@ -386,7 +386,7 @@ namespace VelvoRio
                             httpWebRequest.AllowWriteStreamBuffering = true;
                             httpWebRequest.Timeout = 100000;
 
-                            WebResponse webResponse = httpWebRequest.GetResponse();
+                            using WebResponse webResponse = httpWebRequest.GetResponse();
 
                             Stream stream = webResponse.GetResponseStream();
 
@@ -406,7 +406,7 @@ namespace VelvoRio
                                 File.Delete(filePaths);
                             }
 
-                            FileStream fileStream = File.Create(filePaths);
+                            using FileStream fileStream = File.Create(filePaths);
 
                             // Progress added per chunk is the buffer size over the content length.
                             // For example 102400 bytes gives 0.01 per 1024-byte read, shown as one
@@ -473,9 +473,9 @@ namespace VelvoRio
         #region App Log
 
         /// <summary>
-        /// Writes the text to a file named after today's date under the Log folder, creating the
-        /// folder and file as needed. Any exception is swallowed, so logging never stops the
-        /// caller.
+        /// Adds the text as a line to a file named after today's date under the Log folder,
+        /// creating the folder and file as needed. Any exception is swallowed, so logging never
+        /// stops the caller.
         /// </summary>
         public static void LogYaz(this string text)
         {
@@ -495,7 +495,7 @@ namespace VelvoRio
                     File.Create(dosya).Dispose();
                 }
 
-                File.WriteAllText(dosya, text + Environment.NewLine);
+                File.AppendAllText(dosya, text + Environment.NewLine);
             }
             catch (Exception )
             {
@@ -525,7 +525,7 @@ namespace VelvoRio
                     File.Create(dosya).Dispose();
                 }
 
-                File.WriteAllText(dosya, text + Environment.NewLine);
+                File.AppendAllText(dosya, text + Environment.NewLine);
             }
             catch (Exception )
             {
@@ -665,7 +665,7 @@ namespace VelvoRio
                     }
                     else if (Device.RuntimePlatform == Device.UWP)
                     {
-                        await Xamarin.Essentials.Launcher.OpenAsync("bingmaps:?where=3" + adress);
+                        await Xamarin.Essentials.Launcher.OpenAsync("bingmaps:?where=" + adress);
                     }
                 }
                 catch (Exception hata)
@@ -687,21 +687,21 @@ namespace VelvoRio
 
             var PL = await E.ShowLoader("Son Güncelleme İndiriliyor %0","İptal Et");
 
-            // PL is null if another overlay was already open. Then this subscription throws and
-            // the catch returns the error message.
             bool iptal = false;
-
-            // The cancel button only sets a flag. The loop checks it before writing each chunk, so
-            // the download stops at the next read.
-            PL.Vazgec += (s, ee) => { iptal = true; };
 
             try
             {
+                // PL is null if another overlay was already open. Then this subscription throws and
+                // the catch returns the error message.
+                // The cancel button only sets a flag. The loop checks it before writing each chunk,
+                // so the download stops at the next read.
+                PL.Vazgec += (s, ee) => { iptal = true; };
+
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(VallavexAppL.GuncellemeAdresi + "raviapk/Vallavex_Tellavia.apk");
                 httpWebRequest.AllowWriteStreamBuffering = true;
                 httpWebRequest.Timeout = 100000;
 
-                WebResponse webResponse = httpWebRequest.GetResponse();
+                using WebResponse webResponse = httpWebRequest.GetResponse();
 
                 Stream stream = webResponse.GetResponseStream();
 
@@ -719,14 +719,14 @@ namespace VelvoRio
 
                 // The date in the file name keeps one file per day. A second download on the same
                 // day replaces that day's file.
-                string ApkPaths = VallavexAppL.ApplicationFolder + "/uygulamalarim/" + "Vallavex_Karekod " + DateTime.Now.ToString("yyyy-MM-dd") + ".apk";
+                string ApkPaths = VallavexAppL.ApplicationFolder + "/uygulamalarim/" + "Vallavex_Tellavia " + DateTime.Now.ToString("yyyy-MM-dd") + ".apk";
                 
                 if (File.Exists(ApkPaths))
                 {
                     File.Delete(ApkPaths);
                 }
 
-                FileStream fileStream = File.Create(ApkPaths);
+                using FileStream fileStream = File.Create(ApkPaths);
 
                 double _1mb = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
 
@@ -809,7 +809,7 @@ namespace VelvoRio
                 httpWebRequest.AllowWriteStreamBuffering = true;
                 httpWebRequest.Timeout = 100000;
 
-                WebResponse webResponse = httpWebRequest.GetResponse();
+                using WebResponse webResponse = httpWebRequest.GetResponse();
 
                 Stream stream = webResponse.GetResponseStream();
 
@@ -832,7 +832,7 @@ namespace VelvoRio
                     File.Delete(ApkPaths);
                 }
 
-                FileStream fileStream = File.Create(ApkPaths);
+                using FileStream fileStream = File.Create(ApkPaths);
 
                 double _1mb = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
 
@@ -1428,6 +1428,7 @@ namespace VelvoRio
                     // navigation.
                     if (Application.Current.MainPage.Navigation.ModalStack.ToList().Where(x => x.GetType() == NextPage.GetType()).FirstOrDefault() != null) 
                     {
+                        await P.HideLoader();
                         return;
                     }
                 }
@@ -1453,8 +1454,8 @@ namespace VelvoRio
                 Application.Current.MainPage.ErrToast(hata.Message);
             }
 
-            // Runs on every path, including the Kontrol early return being skipped by it, so an
-            // overlay opened before navigation is closed. The early return above skips it.
+            // Runs on every other path, so an overlay opened before navigation is closed; the
+            // Kontrol early return above closes it itself.
             await P.HideLoader();
         }
 

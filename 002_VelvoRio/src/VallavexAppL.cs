@@ -127,11 +127,11 @@ namespace VelvoRio
                     }
                     if (!File.Exists(VallavexAppL.AyarDbPath))
                     {
-                        File.Create(VallavexAppL.AyarDbPath);
+                        File.Create(VallavexAppL.AyarDbPath).Dispose();
                     }
                     if (!File.Exists(VallavexAppL.bDbPath))
                     {
-                        File.Create(VallavexAppL.bDbPath);
+                        File.Create(VallavexAppL.bDbPath).Dispose();
                     }
                     if (!File.Exists(VallavexAppL.LisansPath))
                     {
@@ -141,7 +141,7 @@ namespace VelvoRio
                         string devid = dip.GetDeviceID();
                         File.WriteAllText(VallavexAppL.LisansPath, devid);
                     }
-                    SQLiteConnection db_ayar = new SQLiteConnection(ApplicationFolder + VallavexAppL.AyarDbName, true);
+                    using SQLiteConnection db_ayar = new SQLiteConnection(ApplicationFolder + VallavexAppL.AyarDbName, true);
                     deger++;
                     db_ayar.CreateTable<ClsSube>();
                     deger++;
@@ -457,9 +457,10 @@ namespace VelvoRio
         
         public static async Task<Tuple<bool, string, ClsSube>> GetOnlineFirma(string firma_kodu)
         {
-            System.Net.Http.HttpClient hc = new System.Net.Http.HttpClient();
-            hc.DefaultRequestHeaders.Add("Accepty", "Application/json");
-            Tuple<bool, string, ClsSube> result = new Tuple<bool, string, ClsSube>(true, "", new ClsSube());
+            using System.Net.Http.HttpClient hc = new System.Net.Http.HttpClient();
+            hc.DefaultRequestHeaders.Add("Accept", "Application/json");
+            // Without internet nothing is looked up, so the setup is not saved.
+            Tuple<bool, string, ClsSube> result = new Tuple<bool, string, ClsSube>(false, "İnternet Bağlantınız Bulunmamaktadır.", null);
 
             try
             {

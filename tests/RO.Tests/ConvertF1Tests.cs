@@ -88,6 +88,7 @@ namespace RO.Tests
             Assert.Equal("Mehmet Öztürk", rapor._Car.Rows[0]["cari_unvani"]);
             Assert.Equal("PRJ01", rapor._Car.Rows[0]["fis_not"]);
             Assert.Equal(12, rapor._Bas.Rows[0]["fisno"]);
+            Assert.Equal("B0001", rapor._Bas.Rows[0]["cari_kodu"]);
             Assert.Equal(250.0, rapor._Bas.Rows[0]["net_toplam"]);
             Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), rapor._Bas.Rows[0]["tarih"]);
             Assert.Equal(2, rapor._Det.Rows.Count);

@@ -36,7 +36,7 @@ namespace VelvoRio.Models
         {
             try
             {
-                var d = new SQLiteConnection(VallavexAppL.AyarDbPath);
+                using var d = new SQLiteConnection(VallavexAppL.AyarDbPath);
                 d.CreateTable<MdlYazici>();
                 d.DeleteAll<MdlYazici>();
                 d.Insert(this);
@@ -53,7 +53,7 @@ namespace VelvoRio.Models
         {
             try
             {
-                var d = new SQLiteConnection(VallavexAppL.AyarDbPath);
+                using var d = new SQLiteConnection(VallavexAppL.AyarDbPath);
                 d.CreateTable<MdlYazici>();
                 var b = d.Query<MdlYazici>("SELECT * FROM MdlYazici LIMIT 1").FirstOrDefault();
                 if (b != null)

@@ -31,7 +31,7 @@ public static class Reflection
             if (targetProperty == null || !targetProperty.CanWrite
                 || (targetProperty.GetSetMethod(true) != null
                     && targetProperty.GetSetMethod(true).IsPrivate)
-                || (targetProperty.GetSetMethod().Attributes
+                || (targetProperty.GetSetMethod(true).Attributes
                     & System.Reflection.MethodAttributes.Static) != 0 || !targetProperty.PropertyType
                     .IsAssignableFrom(srcProp.PropertyType)
             ) continue;

@@ -238,7 +238,7 @@ namespace VelvoRio.Modelss
                 fs_row["belge_no"] = rapor._bas.belge_no;
                 fs_row["ettn_no"] = rapor._bas.ettn_no;
                 fs_row["carino"] = rapor._bas.carino;
-                fs_row["cari_kodu"] = rapor._car.carino;
+                fs_row["cari_kodu"] = rapor._car.cari_kodu;
                 fs_row["cari_unvani"] = rapor._car.cari_unvani;
                 fs_row["kullanici_adiE"] = rapor._bas.kullanici_adiE;
                 fs_row["e_fatura"] = "";
@@ -454,11 +454,11 @@ namespace VelvoRio.Modelss
             data.isk_tutar_3 = (isk_tutar[2]).FltX();
             data.isk_tutar_4 = (isk_tutar[3]).FltX();
             data.isk_tutar_5 = (isk_tutar[4]).FltX();
-            data.isk_tutar_g1 = (isk_g[0]).FltX();
-            data.isk_tutar_g2 = (isk_g[1]).FltX();
-            data.isk_tutar_g3 = (isk_g[2]).FltX();
-            data.isk_tutar_g4 = (isk_g[3]).FltX();
-            data.isk_tutar_g5 = (isk_g[4]).FltX();
+            data.isk_tutar_g1 = (isk_toplam_g[0]).FltX();
+            data.isk_tutar_g2 = (isk_toplam_g[1]).FltX();
+            data.isk_tutar_g3 = (isk_toplam_g[2]).FltX();
+            data.isk_tutar_g4 = (isk_toplam_g[3]).FltX();
+            data.isk_tutar_g5 = (isk_toplam_g[4]).FltX();
             data.isk_tutar = data.isk_tutar_1 + data.isk_tutar_2 + data.isk_tutar_3 + data.isk_tutar_4 + data.isk_tutar_5;
             data.isk_tutar_g = data.isk_tutar_g1 + data.isk_tutar_g2 + data.isk_tutar_g3 + data.isk_tutar_g4 + data.isk_tutar_g5;
             #endregion

@@ -29,9 +29,8 @@ namespace VelvoRio.Pages.PElements
             resim.Source = source;
             btn.Text = ButtonText;
             // Hides the shadow wrapper, not just the button, so no empty shadow box remains; a
-            // later Fill with text does not make it visible again.
-            if (string.IsNullOrEmpty(ButtonText))
-                (btn.Parent as VisualElement).IsVisible=false;
+            // later Fill with text shows it again.
+            (btn.Parent as VisualElement).IsVisible = !string.IsNullOrEmpty(ButtonText);
         }
         private void Click_IzinKontrol(object sender, EventArgs e)
         {
