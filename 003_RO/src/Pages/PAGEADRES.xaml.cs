@@ -58,6 +58,9 @@ namespace RO.Pages
         //Listeyi Yeniden Yükleme
         private async void refresh_Page(object sender, EventArgs e)
         {
+            // A pull while a load runs is left to that load, so the list is not filled twice.
+            if (IsBusy)
+                return;
             page = 0;
             loadok = false;
             await LoadData();

@@ -62,6 +62,9 @@ namespace RO.Pages
         }
         private async void refresh_Page(object sender,EventArgs e)
         {
+            // A pull while a load runs is left to that load, so the list is not filled twice.
+            if (IsBusy)
+                return;
             page = 0;
             loadok = false;
             await LoadData();

@@ -24,7 +24,7 @@ namespace RO.Provider
             this.Sube = Sube;
             if (!System.IO.File.Exists(VallavexAppL.DbPath))
             {
-                System.IO.File.Create(VallavexAppL.DbPath);
+                System.IO.File.Create(VallavexAppL.DbPath).Dispose();
             }
             DbCon = new SQLiteConnection(VallavexAppL.DbPath, true);
             AyarDbCon = new SQLiteConnection(VallavexAppL.AyarDbPath, true);
@@ -33,7 +33,7 @@ namespace RO.Provider
         public Task<System.Net.Http.HttpClient> ClientBaglan()
         {
             System.Net.Http.HttpClient Client = new System.Net.Http.HttpClient();
-            Client.DefaultRequestHeaders.Add("Accepty", "Application/json");
+            Client.DefaultRequestHeaders.Add("Accept", "Application/json");
             if (Sube != null)
             {
                 Client.DefaultRequestHeaders.Add("posno", Sube.PosNo.StrX());
@@ -48,11 +48,9 @@ namespace RO.Provider
                 {
                     if (SunucuKontrol)
                     {
-                        System.Net.Http.HttpClient Client = new System.Net.Http.HttpClient();
-                        Client.DefaultRequestHeaders.Add("Accepty", "Application/json");
+                        using System.Net.Http.HttpClient Client = new System.Net.Http.HttpClient();
+                        Client.DefaultRequestHeaders.Add("Accept", "Application/json");
                         Client.Timeout = TimeSpan.FromSeconds(15);
-                        string Result = await Client.GetStringAsync(ApiUrl + "tellavia/control");
-
                         if (Sube != null)
                         {
                             Client.DefaultRequestHeaders.Add("posno", Sube.PosNo.StrX());
@@ -61,6 +59,7 @@ namespace RO.Provider
                         {
                             Client.DefaultRequestHeaders.Add("kullanicino", Kullanici.kullanicino.StrX());
                         }
+                        string Result = await Client.GetStringAsync(ApiUrl + "tellavia/control");
                         var Res = Newtonsoft.Json.JsonConvert.DeserializeObject<MobileResult>(Result);
                         if (Res.Success || Res.Status)
                         {

@@ -20,7 +20,7 @@ namespace RO.Provider
 			{
 				try
 				{
-					string s = string.Format("{0}tellavia/getadreslist?tipi={1}&referansno={2}&search={3}", ApiUrl, (int)Tip, referans, search);
+					string s = string.Format("{0}tellavia/getadreslist?tipi={1}&referansno={2}&search={3}", ApiUrl, (int)Tip, referans, System.Net.WebUtility.UrlEncode(search));
 					var Result = await (await ClientBaglan()).GetStringAsync(s);
 					var MobilRes = Newtonsoft.Json.JsonConvert.DeserializeObject<MobileResult>(Result);
 					if (IsSuccess = MobilRes.Status)

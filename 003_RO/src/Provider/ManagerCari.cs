@@ -24,7 +24,7 @@ namespace RO.Provider
                 try
                 {
                     HttpClient Client = await ClientBaglan();
-                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/getcarilist?tipi={(int)Tip}&search={search}"));
+                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/getcarilist?tipi={(int)Tip}&search={WebUtility.UrlEncode(search)}"));
                     IsSuccess = Donut.Status;
                     if (Donut.Status)
                     {

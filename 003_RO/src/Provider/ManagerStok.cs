@@ -24,7 +24,7 @@ namespace RO.Provider
                 {
                     HttpClient Client = await ClientBaglan();
                    
-                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/getstoklist?search={search}"));
+                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/getstoklist?search={System.Net.WebUtility.UrlEncode(search)}"));
                     IsSuccess = Donut.Status;
                     if (Donut.Status)
                     {

@@ -23,7 +23,7 @@ namespace RO.Provider
                 try
                 {
                     HttpClient Client = await ClientBaglan();
-                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/gettanimlist?tipi={(int)Tip}&search={search}"));
+                    MobileResult Donut = JsonConvert.DeserializeObject<MobileResult>(await Client.GetStringAsync($"{ApiUrl}tellavia/gettanimlist?tipi={(int)Tip}&search={System.Net.WebUtility.UrlEncode(search)}"));
                     IsSuccess = Donut.Status;
                     if (Donut.Status)
                     {
