@@ -360,7 +360,7 @@ namespace VelvoRio
 
                 // The overlay may be null if another overlay is already open, because ShowLoader
                 // returns null in that case.
-                PAGELOADING pAGELOADING = await P.ShowLoader("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor 1 / % 0", "");
+                PAGELOADING PL = await P.ShowLoader("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor 1 / % 0", "");
 
                 try
                 {
@@ -411,7 +411,7 @@ namespace VelvoRio
                             // Progress added per chunk is the buffer size over the content length.
                             // For example 102400 bytes gives 0.01 per 1024-byte read, shown as one
                             // percent more.
-                            double _1mb = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
+                            double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
                             ProgressBar progressBar = new ProgressBar();
                             progressBar.Progress = 0.00;
 
@@ -419,11 +419,11 @@ namespace VelvoRio
                             {
                                 fileStream.Write(buffer, 0, bytesRead);
 
-                                progressBar.Progress += _1mb;
+                                progressBar.Progress += parcaOrani;
 
                                 double y = Math.Round(progressBar.Progress, 2);
 
-                                pAGELOADING.SetText("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor " + tasarimno.ToString() + " / % " + (y * 100).IntX().StrX());
+                                PL.SetText("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor " + tasarimno.ToString() + " / % " + (y * 100).IntX().StrX());
 
                                 // Yields for a moment after each chunk so the overlay can redraw
                                 // the new percent.
@@ -436,7 +436,7 @@ namespace VelvoRio
 
                             if (File.Exists(filePaths))
                             {
-                                pAGELOADING.SetText("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor " + tasarimno.ToString() + " / % 0");
+                                PL.SetText("Lütfen Bekleyiniz ..." + Environment.NewLine + "Tasarımlarınız İndiriliyor " + tasarimno.ToString() + " / % 0");
                             }
 
                             indirilentasarimler++;
@@ -728,7 +728,7 @@ namespace VelvoRio
 
                 using FileStream fileStream = File.Create(ApkPaths);
 
-                double _1mb = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
+                double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
 
                 double y = 0.00;
 
@@ -741,7 +741,7 @@ namespace VelvoRio
 
                     fileStream.Write(buffer, 0, bytesRead);
 
-                    y += _1mb;
+                    y += parcaOrani;
 
                     double r = Math.Round(y, 2);
 
@@ -834,7 +834,7 @@ namespace VelvoRio
 
                 using FileStream fileStream = File.Create(ApkPaths);
 
-                double _1mb = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
+                double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
 
                 while ((bytesRead = httpResponseStream.Read(buffer, 0, bufferSize)) != 0)
                 {
@@ -908,7 +908,7 @@ namespace VelvoRio
         /// The overlay from the most recent successful ShowLoader. It is replaced on each new
         /// overlay and is not cleared by HideLoader.
         /// </summary>
-        public static PAGELOADING K { get; set; }
+        public static PAGELOADING Loader { get; set; }
 
         public static async Task<PAGELOADING> ShowLoader(this VisualElement P, string message = "", string iptal = "")
         {
@@ -924,21 +924,21 @@ namespace VelvoRio
 
                 LoaderStatus = true;
 
-                K = new PAGELOADING(message,iptal);
+                Loader = new PAGELOADING(message,iptal);
 
-                DependencyService.Get<Renderer.ILoadingPageService>().InitLoadingPage(K);
+                DependencyService.Get<Renderer.ILoadingPageService>().InitLoadingPage(Loader);
                 DependencyService.Get<Renderer.ILoadingPageService>().ShowLoadingPage();
 
                 // Short pause so the loading page is on screen before the caller starts its
                 // blocking work.
                 await Task.Delay(10);
 
-                return K;
+                return Loader;
             }
 
             // Reached only for a null element. It returns whatever overlay was created last, which
             // may already be hidden, or null if none was ever shown.
-            return K;
+            return Loader;
         }
 
         /// <summary>
@@ -1013,8 +1013,8 @@ namespace VelvoRio
                         Text            = "Çıkış Yap",
                         Action          = () =>
                         {
-                            var kread = System.Diagnostics.Process.GetCurrentProcess();
-                            kread.CloseMainWindow();
+                            var surec = System.Diagnostics.Process.GetCurrentProcess();
+                            surec.CloseMainWindow();
                             return Task.CompletedTask;
                         },
                     },

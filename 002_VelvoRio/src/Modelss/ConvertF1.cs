@@ -548,11 +548,11 @@ namespace VelvoRio.Modelss
                         }
                 }
 
-                string bakkk = ucer[bolucu];
+                string grup = ucer[bolucu];
                 bolucu--;
                 // Group names are added only after non-zero groups, so 1000000 does not gain an
                 // empty "Bin".
-                if (bolucu > 0 && bakkk != "000") donen += binler[bolucu];
+                if (bolucu > 0 && grup != "000") donen += binler[bolucu];
             }
             return donen;
         }
