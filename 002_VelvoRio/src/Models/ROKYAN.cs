@@ -370,13 +370,13 @@ namespace VelvoRio.Models
             get
             {
                 double? Sonuc = 0;
-                if (Tipi.Value == 771)
+                if (Tipi.Value == (int)FisTip.PosAlis)
                 {
                     // A missing price or quantity gives 0. Otherwise the result is price times
                     // quantity, e.g. price 12.5 with miktar 4 gives 50.
                     Sonuc = n_alis_fiyat != null && miktar != null ? (n_alis_fiyat * miktar) : 0;
                 }
-                else if (Tipi.Value == 761)
+                else if (Tipi.Value == (int)FisTip.PosSatis)
                 {
                     Sonuc = n_satis_fiyat != null && miktar != null ? (n_satis_fiyat * miktar) : 0;
                 }
@@ -393,11 +393,11 @@ namespace VelvoRio.Models
             get
             {
                 int? f = 0;
-                if (Tipi.Value == 771)
+                if (Tipi.Value == (int)FisTip.PosAlis)
                 {
                     f = afiyatno;
                 }
-                else if (Tipi.Value == 761)
+                else if (Tipi.Value == (int)FisTip.PosSatis)
                 {
                     f = sfiyatno;
                 }
@@ -412,11 +412,11 @@ namespace VelvoRio.Models
             get
             {
                 double? k = 0;
-                if (Tipi.Value == 771)
+                if (Tipi.Value == (int)FisTip.PosAlis)
                 {
                     k = alis_kdv;
                 }
-                else if (Tipi.Value == 761)
+                else if (Tipi.Value == (int)FisTip.PosSatis)
                 {
                     k = satis_kdv;
                 }

@@ -76,11 +76,11 @@ namespace VelvoRio.Pages.Login
 			// The glyph matches the state after the flip below.
 			if (txtSifre.IsPassword)
 			{
-				ImageEye.Glyph = "\uF06E";
+				ImageEye.Glyph = Fonts.FontAwesome5Regular.Eye;
 			}
 			else
 			{
-				ImageEye.Glyph = "\uF070";
+				ImageEye.Glyph = Fonts.FontAwesome5Regular.EyeSlash;
 			}
 			txtSifre.IsPassword = !txtSifre.IsPassword;
 		}

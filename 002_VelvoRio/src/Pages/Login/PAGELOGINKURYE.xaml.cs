@@ -68,13 +68,13 @@ namespace VelvoRio.Pages.Login
             // start values. Tag, glyph and IsPassword must change together.
             if (ConvertF1.StrX(frame_Eye.Tag) == "EyeSlash")
             {
-                imageSourceEye.Glyph = "\uF06E";
+                imageSourceEye.Glyph = Fonts.FontAwesome5Regular.Eye;
                 frame_Eye.Tag = "Eye";
                 txtSifre.IsPassword = false;
             }
             else
             {
-                imageSourceEye.Glyph = "\uF070";
+                imageSourceEye.Glyph = Fonts.FontAwesome5Regular.EyeSlash;
                 frame_Eye.Tag = "EyeSlash";
                 txtSifre.IsPassword = true;
             }

@@ -91,14 +91,14 @@ namespace VelvoRio.Pages.Login
             // with it.
             if (ConvertF1.StrX(frame_Eye.Tag) == "Eye")
             {
-                imageSourceEye.Glyph = "\uF070";
+                imageSourceEye.Glyph = Fonts.FontAwesome5Regular.EyeSlash;
                 frame_Eye.Tag = "EyeSlash";
 
                 txtSifre.IsPassword = true;
             }
             else
             {
-                imageSourceEye.Glyph = "\uF06E";
+                imageSourceEye.Glyph = Fonts.FontAwesome5Regular.Eye;
                 frame_Eye.Tag = "Eye";
                 txtSifre.IsPassword = false;
             }
