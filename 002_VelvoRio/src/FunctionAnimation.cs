@@ -388,14 +388,10 @@ namespace VelvoRio
 
                             using WebResponse webResponse = httpWebRequest.GetResponse();
 
-                            Stream stream = webResponse.GetResponseStream();
-
                             Stream httpResponseStream = webResponse.GetResponseStream();
                             int bufferSize = 1024;
                             byte[] buffer = new byte[bufferSize];
                             int bytesRead = 0;
-
-                            var client = new WebClient();
 
                             string filePaths = VallavexAppL.FrzLocation + element;
 
@@ -411,7 +407,7 @@ namespace VelvoRio
                             // Progress added per chunk is the buffer size over the content length.
                             // For example 102400 bytes gives 0.01 per 1024-byte read, shown as one
                             // percent more.
-                            double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
+                            double parcaOrani = (1024.00 / webResponse.ContentLength.ToString().IntX());
                             ProgressBar progressBar = new ProgressBar();
                             progressBar.Progress = 0.00;
 
@@ -703,14 +699,10 @@ namespace VelvoRio
 
                 using WebResponse webResponse = httpWebRequest.GetResponse();
 
-                Stream stream = webResponse.GetResponseStream();
-
                 Stream httpResponseStream = webResponse.GetResponseStream();
                 int bufferSize = 1024;
                 byte[] buffer = new byte[bufferSize];
                 int bytesRead = 0;
-
-                var client = new WebClient();
 
                 if (!Directory.Exists(VallavexAppL.ApplicationFolder + "/uygulamalarim")) 
                 {
@@ -728,7 +720,7 @@ namespace VelvoRio
 
                 using FileStream fileStream = File.Create(ApkPaths);
 
-                double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
+                double parcaOrani = (1024.00 / webResponse.ContentLength.ToString().IntX());
 
                 double y = 0.00;
 
@@ -811,14 +803,10 @@ namespace VelvoRio
 
                 using WebResponse webResponse = httpWebRequest.GetResponse();
 
-                Stream stream = webResponse.GetResponseStream();
-
                 Stream httpResponseStream = webResponse.GetResponseStream();
                 int bufferSize = 1024;
                 byte[] buffer = new byte[bufferSize];
                 int bytesRead = 0;
-
-                var client = new WebClient();
 
                 if (!Directory.Exists(VallavexAppL.ApplicationFolder + "/uygulamalarim"))
                 {
@@ -833,8 +821,6 @@ namespace VelvoRio
                 }
 
                 using FileStream fileStream = File.Create(ApkPaths);
-
-                double parcaOrani = (Convert.ToDouble(1024.00) / webResponse.ContentLength.ToString().IntX());
 
                 while ((bytesRead = httpResponseStream.Read(buffer, 0, bufferSize)) != 0)
                 {

@@ -16,7 +16,7 @@ namespace VelvoRio.Pages.Login
         /// <summary>
         /// Starts with a no-op handler, so Login.Invoke does not throw when no one has subscribed.
         /// </summary>
-        public event EventHandler<VallavexLoginArgs> Login = new EventHandler<VallavexLoginArgs>((b, c) => { return; });
+        public event EventHandler<VallavexLoginArgs> Login = delegate { };
         public void Loader(bool durum) { }
         public PAGELOGINPT() { InitializeComponent(); }
         /// <summary>
