@@ -45,8 +45,8 @@ namespace RO
                 switch (e)
                 {
                     case 1:
-                        ManagerLogin manager2 = new ManagerLogin(null, null);
-                        tb_kullanici kul = manager2.SonGiris();
+                        ManagerLogin manager = new ManagerLogin(null, null);
+                        tb_kullanici kul = manager.SonGiris();
                         if (kul != null)
                         {
 

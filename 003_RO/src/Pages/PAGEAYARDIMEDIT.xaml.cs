@@ -185,8 +185,7 @@ namespace RO.Pages
                             m_tb_stok m = new m_tb_stok();
                             Reflection.CopyProperties(stok, m);
 
-                            m_tb_stok historyItem = stok;
-                            historyItem.miktar = default;
+                            stok.miktar = default;
 
                             Data.Add(m);
 
@@ -196,8 +195,7 @@ namespace RO.Pages
                         {
                             int index = Data.IndexOf(offer);
 
-                            m_tb_stok historyItem = offer;
-                            historyItem.miktar = offer.miktar + stok.miktar;
+                            offer.miktar = offer.miktar + stok.miktar;
 
                             // Writing the same element back at its index raises a Replace
                             // notification. That refreshes the total after the quantity change.

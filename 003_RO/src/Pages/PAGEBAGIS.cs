@@ -97,7 +97,6 @@ namespace RO.Pages
             }
             else if (Tipi == FisTip.TellaviaNYardim)
             {
-                List<m_tb_stok> stokL = new List<m_tb_stok>();
                 PAGETCKIMLIKKONTROL pctk = new PAGETCKIMLIKKONTROL(FisTip.TellaviaNYardim);
                 pctk.Completed += P_Completed1;
                 await FunctionAnimation.OpenPage(this, pctk, false);
@@ -105,13 +104,12 @@ namespace RO.Pages
             else if (Tipi == FisTip.TellaviaABagis)
             {
                 List<m_tb_stok> stokL = new List<m_tb_stok>();
-                PAGEABAGISEDIT nbgs = new PAGEABAGISEDIT(item, stokL, "YENİ AYNİ BAĞIŞ");
-                nbgs.Completed += P_Completed;
-                await FunctionAnimation.OpenPage(this, nbgs, false);
+                PAGEABAGISEDIT abgs = new PAGEABAGISEDIT(item, stokL, "YENİ AYNİ BAĞIŞ");
+                abgs.Completed += P_Completed;
+                await FunctionAnimation.OpenPage(this, abgs, false);
             }
             else if (Tipi == FisTip.TellaviaAYardim)
             {
-                List<m_tb_stok> stokL = new List<m_tb_stok>();
                 PAGETCKIMLIKKONTROL tck = new PAGETCKIMLIKKONTROL(FisTip.TellaviaAYardim);
                 tck.Completed += P_Completed;
                 await FunctionAnimation.OpenPage(this, tck, false);
@@ -168,10 +166,9 @@ namespace RO.Pages
                             _stok.miktar = item.miktar;
                     }
 
-                    List<m_tb_stok> stokL = rapor._stokL;
-                    PAGEABAGISEDIT nbgs = new PAGEABAGISEDIT(rapor._bas, stokL, "YENİ AYNİ BAĞIŞ");
-                    nbgs.Completed += P_Completed;
-                    await FunctionAnimation.OpenPage(this, nbgs, false);
+                    PAGEABAGISEDIT abgs = new PAGEABAGISEDIT(rapor._bas, rapor._stokL, "YENİ AYNİ BAĞIŞ");
+                    abgs.Completed += P_Completed;
+                    await FunctionAnimation.OpenPage(this, abgs, false);
                 }
 
             }

@@ -79,20 +79,20 @@ namespace RO.Pages
 
             if (ManagerCari.IsSuccess)
             {
-                List<m_tb_cari> yKitaplar = new List<m_tb_cari>();
+                List<m_tb_cari> yBagiscilar = new List<m_tb_cari>();
 
                 // GetRange would throw if asked for more rows than exist, so short lists are taken
                 // whole.
                 if (Liste.Count > 20)
                 {
-                    yKitaplar = Liste.GetRange(0, 20);
+                    yBagiscilar = Liste.GetRange(0, 20);
                 }
                 else
                 {
-                    yKitaplar = Liste;
+                    yBagiscilar = Liste;
                 }
 
-                foreach (var item in yKitaplar)
+                foreach (var item in yBagiscilar)
                 {
                     Data.Add(item);
                 }
@@ -129,7 +129,7 @@ namespace RO.Pages
             if (Liste != null)
             {
                 page++;
-                List<m_tb_cari> yKitaplar = new List<m_tb_cari>();
+                List<m_tb_cari> yBagiscilar = new List<m_tb_cari>();
 
                 // Page 0 is the first twenty rows shown by LoadData, so page n covers Liste[n*20
                 // .. n*20+19]; with 45 rows, page 1 takes 20 (20..39) and page 2 takes the last 5.
@@ -137,7 +137,7 @@ namespace RO.Pages
                 {
                     if (Liste.Count > page * 20 + 20)
                     {
-                        yKitaplar = Liste.GetRange(page * 20, 20);
+                        yBagiscilar = Liste.GetRange(page * 20, 20);
                     }
                     else
                     {
@@ -145,11 +145,11 @@ namespace RO.Pages
                         // nothing until a refresh or new search resets it; a list of exactly 40
                         // ends on page 1.
                         loadok = true;
-                        yKitaplar = Liste.GetRange(page * 20, Liste.Count - page * 20);
+                        yBagiscilar = Liste.GetRange(page * 20, Liste.Count - page * 20);
                     }
                 }
 
-                foreach (var item in yKitaplar)
+                foreach (var item in yBagiscilar)
                 {
                     Data.Add(item);
                 }

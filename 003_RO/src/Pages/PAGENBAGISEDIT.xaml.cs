@@ -216,7 +216,7 @@ namespace RO.Pages
                 {
                     FisTip fisTip = (FisTip)Data.tipi;
                     // Data.fisno was set just above, so the cast to int cannot fail on null here.
-                    MdlAktarimRapor ma = await ManagerBagis.Get(Tipi: (FisTip)Data.tipi, fisno: (int)Data.fisno);
+                    MdlAktarimRapor ma = await ManagerBagis.Get(Tipi: fisTip, fisno: (int)Data.fisno);
                     if (ManagerBagis.IsSuccess)
                     {
                         VelvoRio.RServices.YaziciIslem.FisHazirla fisHazirla = new VelvoRio.RServices.YaziciIslem.FisHazirla();

@@ -19,7 +19,7 @@ namespace RO.Pages
 		{
 			if (b != null && n != null)
 			{
-				((PAGEYARDIMEDIT)(object)b).Data = (m_te_fis_detay)n;
+				((PAGEYARDIMEDIT)b).Data = (m_te_fis_detay)n;
 			}
 		});
 
@@ -27,7 +27,7 @@ namespace RO.Pages
 		{
 			if (b != null && n != null)
 			{
-				((PAGEYARDIMEDIT)(object)b).Baslik = (m_te_fis_detay)n;
+				((PAGEYARDIMEDIT)b).Baslik = (m_te_fis_detay)n;
 			}
 		});
 
@@ -39,13 +39,13 @@ namespace RO.Pages
 		{
 			if (b != null && n != null)
 			{
-				IRKisiTb iRKisiTb = (IRKisiTb)n;
-				PAGEYARDIMEDIT pAGEYARDIMEDIT = (PAGEYARDIMEDIT)(object)b;
-				pAGEYARDIMEDIT.Kisi = iRKisiTb;
-				if (iRKisiTb != null && iRKisiTb.kisino == 0)
+				IRKisiTb nn = (IRKisiTb)n;
+				PAGEYARDIMEDIT mPage = (PAGEYARDIMEDIT)b;
+				mPage.Kisi = nn;
+				if (nn != null && nn.kisino == 0)
 				{
-					pAGEYARDIMEDIT.txtAdi.IsReadOnly = false;
-					pAGEYARDIMEDIT.txtSoyadi.IsReadOnly = false;
+					mPage.txtAdi.IsReadOnly = false;
+					mPage.txtSoyadi.IsReadOnly = false;
 				}
 			}
 		});
@@ -54,7 +54,7 @@ namespace RO.Pages
 		{
 			if (b != null && n != null)
 			{
-				((PAGEYARDIMEDIT)(object)b).Basvuru = (IRBasvuruTb)n;
+				((PAGEYARDIMEDIT)b).Basvuru = (IRBasvuruTb)n;
 			}
 		});
 
@@ -99,15 +99,13 @@ namespace RO.Pages
 				FunctionAnimation.ErrToast(this, "Proje Kodu Seçiniz!", 4);
 				return;
 			}
-			short? tipi = Data.belge_tip;
 			// A missing document type and a type of zero or less are both rejected.
-			if (!tipi.HasValue || ConvertF1.IntX(Data.belge_tip) <= 0)
+			if (!Data.belge_tip.HasValue || ConvertF1.IntX(Data.belge_tip) <= 0)
 			{
 				FunctionAnimation.ErrToast(this, "Belge Tipi Seçiniz!", 4);
 				return;
 			}
-			double? net_tutar = Data.net_tutar;
-			if (!net_tutar.HasValue || ConvertF1.FltX(Data.net_tutar) <= 0f)
+			if (!Data.net_tutar.HasValue || ConvertF1.FltX(Data.net_tutar) <= 0f)
 			{
 				FunctionAnimation.ErrToast(this, "Geçerli Bir Tutar Girişi Yapınız!", 4);
 				return;
@@ -132,25 +130,22 @@ namespace RO.Pages
 			Baslik.ekleme_tarih = Data.ekleme_tarih;
 			Baslik.barkodu = Data.barkodu;
 			Baslik.belge_no = Data.belge_no;
-			ManagerBagis fl = new ManagerBagis(App.AktifKullanici, VallavexAppL.AktifSube);
-			int val = await fl.Send(Kisi, Adres, Kimlik, Basvuru, Baslik, Data);
-			if (fl.IsSuccess)
+			ManagerBagis manager = new ManagerBagis(App.AktifKullanici, VallavexAppL.AktifSube);
+			int fisno = await manager.Send(Kisi, Adres, Kimlik, Basvuru, Baslik, Data);
+			if (manager.IsSuccess)
 			{
 				// The returned number is stored on both header and detail so the receipt lookup
 				// below can find the saved record by Data.fisno.
-				Baslik.fisno = val;
-				Data.fisno = val;
+				Baslik.fisno = fisno;
+				Data.fisno = fisno;
 				if (VallavexAppL.Bluet.YaziciVarYok)
 				{
 					// Data.tipi must have a value here; a null would throw when cast to FisTip.
-					short? num = Data.tipi;
-					FisTip tipi2 = (FisTip)num.Value;
-					ManagerBagis fl2 = fl;
-					num = Data.tipi;
-					MdlAktarimRapor rapor = await fl2.Get((FisTip)num.Value, Data.fisno);
+					FisTip fisTip = (FisTip)Data.tipi.Value;
+					MdlAktarimRapor rapor = await manager.Get(fisTip, Data.fisno);
 					// A failed report lookup only shows an error; the record is already saved and
 					// the page still closes.
-					if (fl.IsSuccess)
+					if (manager.IsSuccess)
 					{
 						FisHazirla fh = new FisHazirla();
 						MdlAktarimRapor newrpr = new MdlAktarimRapor();
@@ -158,13 +153,13 @@ namespace RO.Pages
 						newrpr._car = rapor._car;
 						newrpr._bas = rapor._bas;
 						newrpr._stokL = rapor._stokL;
-						ConvertF1.Fill(newrpr, tipi2);
+						ConvertF1.Fill(newrpr, fisTip);
 						if (newrpr != null)
 						{
-							string text = await fh.Yazdir(newrpr);
-							if (!string.IsNullOrEmpty(text))
+							string result = await fh.Yazdir(newrpr);
+							if (!string.IsNullOrEmpty(result))
 							{
-								FunctionAnimation.WarningToast(this, text, 2);
+								FunctionAnimation.WarningToast(this, result, 2);
 							}
 							else
 							{
@@ -174,7 +169,7 @@ namespace RO.Pages
 					}
 					else
 					{
-						FunctionAnimation.ErrToast(this, fl.Message, 4);
+						FunctionAnimation.ErrToast(this, manager.Message, 4);
 					}
 				}
 				else
@@ -188,7 +183,7 @@ namespace RO.Pages
 			}
 			else
 			{
-				FunctionAnimation.ErrToast(this, fl.Message, 4);
+				FunctionAnimation.ErrToast(this, manager.Message, 4);
 			}
 			// The loader is hidden on both paths, but an exception thrown above would skip this
 			// line.

@@ -183,8 +183,7 @@ namespace RO.Provider
 				Baslik,
 				Data
 			};
-			var Result = await Send(Liste);
-			return Result;
+			return await Send(Liste);
 		}
 		public async Task<int> Send(IRKisiTb Kisi, IRAdresTb Adres, IRKimlikTb Kimlik, IRBasvuruTb Basvuru, m_te_fis_detay Baslik, m_te_fis_detay Data)
 		{
@@ -195,8 +194,7 @@ namespace RO.Provider
 				Baslik,
 				Data
 			};
-			var Result = await Send(Kisi, Adres, Kimlik,Basvuru, Liste);
-			return Result;
+			return await Send(Kisi, Adres, Kimlik,Basvuru, Liste);
 		}
 		public async Task<int> Send(IRKisiTb Kisi, IRAdresTb Adres, IRKimlikTb Kimlik, IRBasvuruTb Basvuru, List<m_te_fis_detay> Data)
 		{

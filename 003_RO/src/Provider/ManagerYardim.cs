@@ -34,9 +34,8 @@ namespace RO.Provider
                 try
                 {
                     HttpClient client = await ClientBaglan();
-                    // For an enum, GetHashCode returns its underlying integer, so the query sends
-                    // the numeric type. A null fisno leaves the fisno parameter empty.
-                    var dataObjects = await client.GetStringAsync(string.Format("{0}tellavia/get?tipi={1}&fisno={2}", ApiUrl,Tipi.GetHashCode(),fisno));
+                    // The query sends the numeric type. A null fisno leaves the fisno parameter empty.
+                    var dataObjects = await client.GetStringAsync(string.Format("{0}tellavia/get?tipi={1}&fisno={2}", ApiUrl,(int)Tipi,fisno));
                     MobileResult result = JsonConvert.DeserializeObject<MobileResult>(dataObjects);
                     // IsSuccess follows the service's Status. On a false status or an exception,
                     // Data stays the empty report, so callers must check IsSuccess and Message,
@@ -82,35 +81,35 @@ namespace RO.Provider
             // 0.
             foreach (var x in StokListe)
             {
-                m_te_fis_detay baslik = GetBaslik();
-                baslik.tipi = Baslik.tipi;
-                baslik.tarih = Baslik.tarih;
-                baslik.carino = Baslik.carino;
-                baslik.stokno = x.stokno;
-                baslik.barkodu = "";
-                baslik.belge_tip = 9;
-                baslik.belge_seri = "";
-                baslik.belge_no = Baslik.belge_no;
-                baslik.ettn_no = Baslik.ettn_no;
-                baslik.aciklama = x.stok_adi;
-                baslik.fis_not = "";
-                baslik.dr_tip = 0x00;
-                baslik.ia_tip = 0x00;
-                baslik.gc_tip = 0x01;
-                baslik.miktar = x.miktar;
-                baslik.birimno = x.birimno;
-                baslik.katsayi = x.katsayi;
-                baslik.katsayi2 = x.katsayi2;
-                baslik.fiyatno = x.fiyatno;
-                baslik.bfiyat = x.n_satis_fiyat;
-                baslik.btutar = x.btutar;
-                baslik.kdv_orn = x.kdv;
-                baslik.net_tutar = x.btutar;
-                baslik.pesin = 3;
-                baslik.kayit = 1;
-                baslik.yz_tip = 1;
-                baslik.IskontoHesapla(1, true);
-                Detay.Add(baslik);
+                m_te_fis_detay satir = GetBaslik();
+                satir.tipi = Baslik.tipi;
+                satir.tarih = Baslik.tarih;
+                satir.carino = Baslik.carino;
+                satir.stokno = x.stokno;
+                satir.barkodu = "";
+                satir.belge_tip = 9;
+                satir.belge_seri = "";
+                satir.belge_no = Baslik.belge_no;
+                satir.ettn_no = Baslik.ettn_no;
+                satir.aciklama = x.stok_adi;
+                satir.fis_not = "";
+                satir.dr_tip = 0x00;
+                satir.ia_tip = 0x00;
+                satir.gc_tip = 0x01;
+                satir.miktar = x.miktar;
+                satir.birimno = x.birimno;
+                satir.katsayi = x.katsayi;
+                satir.katsayi2 = x.katsayi2;
+                satir.fiyatno = x.fiyatno;
+                satir.bfiyat = x.n_satis_fiyat;
+                satir.btutar = x.btutar;
+                satir.kdv_orn = x.kdv;
+                satir.net_tutar = x.btutar;
+                satir.pesin = 3;
+                satir.kayit = 1;
+                satir.yz_tip = 1;
+                satir.IskontoHesapla(1, true);
+                Detay.Add(satir);
             }
             // All totals take the sum of the lines' btutar. For example, items of 10 and 15 give
             // 25 in tutar, ara_tutar, net_tutar and the isk fields. Lines 107 and 111 sum Detay,

@@ -78,7 +78,7 @@ namespace RO.Views
 
                 VelvoRio.Models.FisTip fs = (VelvoRio.Models.FisTip)Data.tipi;
                 // tipi is cast to FisTip, so it must hold a value that is valid for that enum.
-                var rapor = await ManagerBagis.Get((VelvoRio.Models.FisTip)Data.tipi, Data.fisno);
+                var rapor = await ManagerBagis.Get(fs, Data.fisno);
 
                 // IsSuccess is read after Get returns, so it reflects the state of this request.
                 if (ManagerBagis.IsSuccess)
