@@ -50,7 +50,7 @@ namespace RO
                         if (kul != null)
                         {
 
-                            if (kul.tema == 1)
+                            if (kul.tema == (int)Tema.Dark)
                             {
                                 Application.Current.UserAppTheme = OSAppTheme.Dark;
                                 Application.Current.Resources.MergedDictionaries.Add(new DarkTheme());

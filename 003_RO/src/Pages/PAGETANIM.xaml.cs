@@ -77,11 +77,11 @@ namespace RO.Pages
             Data.Clear();
             await Task.Delay(20);
 
-            // The value -1 selects a fixed currency list built here instead of a server call. With
-            // TUMU nothing is assigned, so Liste keeps its previous value.
-            if (Tipi == GenelTanim.Null || Tipi ==(GenelTanim)(-1) )
+            // Doviz selects a fixed currency list built here instead of a server call. With
+            // Null nothing is assigned, so Liste keeps its previous value.
+            if (Tipi == GenelTanim.Null || Tipi ==GenelTanim.Doviz )
             {
-                if (Tipi == (GenelTanim)(-1))
+                if (Tipi == GenelTanim.Doviz)
                     Liste = new List<tb_tanim> { new tb_tanim { aciklama = "TL",refno = 0}, new tb_tanim { aciklama = "USD",refno = 1}, new tb_tanim { aciklama = "EUR",refno = 2}, new tb_tanim { aciklama = "GBP",refno = 3} };
 
             }
@@ -90,7 +90,7 @@ namespace RO.Pages
 
             // The fixed currency list needs no call; otherwise GetList's IsSuccess decides what is
             // shown.
-            if (Tipi == (GenelTanim)(-1) || ManagerTanim.IsSuccess == true)
+            if (Tipi == GenelTanim.Doviz || ManagerTanim.IsSuccess == true)
             {
                 List<tb_tanim> Listele = new List<tb_tanim>();
                 

@@ -125,8 +125,8 @@ namespace RO.Pages
 			Baslik.btutar = Data.net_tutar;
 			Baslik.net_tutar = Data.net_tutar;
 			Baslik.ekleyen = Data.ekleyen;
-			// The payment field is always set to 5 for this record.
-			Baslik.pesin = 5;
+			// The payment field is always set to Pesin for this record.
+			Baslik.pesin = (byte?)EvrakOdemePesin.Pesin;
 			Baslik.ekleme_tarih = Data.ekleme_tarih;
 			Baslik.barkodu = Data.barkodu;
 			Baslik.belge_no = Data.belge_no;

@@ -26,7 +26,7 @@ namespace RO.Provider
 			{
 				try
 				{
-					string s = string.Format("{0}tellavia/getlist?tipi={1}&pesin={2}", ApiUrl, (int)Tipi, Tipi == FisTip.TellaviaNYardim ? "5" : "-1");
+					string s = string.Format("{0}tellavia/getlist?tipi={1}&pesin={2}", ApiUrl, (int)Tipi, Tipi == FisTip.TellaviaNYardim ? (int)EvrakOdemePesin.Pesin : -1);
 
 					var Result = await (await ClientBaglan()).GetStringAsync(s);
 					var MobilRes = JsonConvert.DeserializeObject<MobileResult>(Result);

@@ -78,18 +78,18 @@ namespace RO.Provider
             m_tb_cari yeni = new m_tb_cari();
             yeni.carino = 0;
             yeni.subeno = 0;
-            yeni.iptal = (byte)0;
-            yeni.durum = (byte)0;
-            yeni.kart_tip = (byte)3;
+            yeni.iptal = 0;
+            yeni.durum = 0;
+            yeni.kart_tip = (byte)CaKartTip.Bagisci;
             yeni.cari_tip = (byte)CariTipi.Standart;
             yeni.tc_kimlikno = "11111111111";
-            yeni.alis_fiyatno = (byte)1;
-            yeni.satis_fiyatno = (byte)3;
+            yeni.alis_fiyatno = 1;
+            yeni.satis_fiyatno = 3;
             yeni.flistno = -1;
             yeni.dovizno = 0;
-            yeni.ihbarno = (byte)1;
-            yeni.risk_kontrol = (byte)0;
-            yeni.adres_sirano = (short)1;
+            yeni.ihbarno = 1;
+            yeni.risk_kontrol = 0;
+            yeni.adres_sirano = 1;
             yeni.e_fatura = 0;
             yeni.e_irsaliye = 0;
             yeni.e_arsiv = 0;
@@ -104,9 +104,9 @@ namespace RO.Provider
             yeni.ekleme_tarih = DateTime.Now;
 
             yeni.vergi_no = "2222222222";
-            yeni.stopaj_oran = (byte)0;
-            yeni.senaryo_fat = (byte)1;
-            yeni.senaryo_irs = (byte)1;
+            yeni.stopaj_oran = 0;
+            yeni.senaryo_fat = 1;
+            yeni.senaryo_irs = 1;
             return yeni;
         }
 
@@ -116,7 +116,7 @@ namespace RO.Provider
             yeni.refno = carino;
             yeni.subeno = 0;
             yeni.tablo = (short)TabloTipi.Cari;
-            yeni.sirano = (short)1;
+            yeni.sirano = 1;
             yeni.tanim = "MERKEZ";
             yeni.ulkeno = 212;
             yeni.ulke = "TUR-Turkey";

@@ -41,8 +41,8 @@ namespace RO.Provider
             IRKisiTb yeni = new IRKisiTb();
             yeni.kisino = 0;
             yeni.carino = 0;
-            yeni.iptal = (byte)0;
-            yeni.durum = (byte)0;
+            yeni.iptal = 0;
+            yeni.durum = 0;
             yeni.kart_tip = 0;
             yeni.tc_kimlikno = "";
             yeni.adres_sirano = 1;
@@ -68,11 +68,11 @@ namespace RO.Provider
             yeni.kisino = 0;
             yeni.basvuruno = 0;
             yeni.b_nedeni = "";
-            yeni.kilit = (byte)0;
+            yeni.kilit = 0;
             yeni.tarih = DateTime.Now;
             yeni.b_nedeni = "";
             yeni.b_aciklama = "";
-            yeni.acil_drm = (byte)0;
+            yeni.acil_drm = 0;
             return yeni;
         }
 
