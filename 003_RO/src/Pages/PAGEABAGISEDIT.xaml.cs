@@ -59,7 +59,7 @@ namespace RO.Pages
 
             colView.ItemsSource = this.Data;
             var template = new DataTemplate();
-            // tipi must have a value here. Only SatisIrsaliyesi and AlisIrsaliyesi get a row view;
+            // tipi must have a value here. Only TellaviaAYardim and TellaviaABagis get a row view;
             // any other type keeps the empty DataTemplate.
             if (Baslik.tipi.Value == (short)FisTip.TellaviaAYardim)
             {

@@ -93,8 +93,8 @@ namespace RO.Pages
             this.Title = SBaslik;
             EventFill();
             colView.ItemsSource = this.Data;
-            // The row view depends on the voucher type: sales rows for Satis, purchase rows for
-            // Alisveris. Any other type keeps this empty template. Both row views report edits
+            // The row view depends on the voucher type: sales rows for TellaviaAYardim, purchase rows
+            // for TellaviaABagis. Any other type keeps this empty template. Both row views report edits
             // through Completed so the total can be recomputed.
             DataTemplate iDataTemplate = new DataTemplate();
             if (Baslik.tipi.Value == (int)FisTip.TellaviaAYardim)

@@ -62,7 +62,7 @@ namespace RO.Provider
         {
             List<m_te_fis_detay> Detay = new List<m_te_fis_detay>();
             // One upper-case GUID links the header and every detail line. Each line's own GUID
-            // from GetBaslik is overwritten with it at line 86.
+            // from GetBaslik is overwritten with it in the loop below.
             var ettn = Guid.NewGuid().ToString().ToUpper();
             Baslik.ettn_no = ettn;
             Baslik.belge_tip = 9;
@@ -112,7 +112,7 @@ namespace RO.Provider
                 Detay.Add(satir);
             }
             // All totals take the sum of the lines' btutar. For example, items of 10 and 15 give
-            // 25 in tutar, ara_tutar, net_tutar and the isk fields. Lines 107 and 111 sum Detay,
+            // 25 in tutar, ara_tutar, net_tutar and the isk fields. tutar and ara_tutar sum Detay,
             // after IskontoHesapla has run, while the rest sum StokListe.
             Baslik.tutar = Detay.Sum(x => x.btutar);
             Baslik.isk_1 = StokListe.Sum(x => x.btutar);
