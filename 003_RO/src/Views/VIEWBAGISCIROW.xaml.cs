@@ -22,7 +22,7 @@ namespace RO.Views
         /// Starting with an empty handler keeps Select non-null, so Invoke never throws when no
         /// page has subscribed.
         /// </summary>
-        public event EventHandler<m_tb_cari> Select = new EventHandler<m_tb_cari>((b,e)=> { });
+        public event EventHandler<m_tb_cari> Select = (b,e)=> { };
         public VIEWBAGISCIROW()
         {
             InitializeComponent();
